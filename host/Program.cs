@@ -110,14 +110,21 @@ public static class Program
 
 	static void ShowTree(Transform node, int depth, StringBuilder view)
 	{
-		for (int i = 0; i < node.childCount; i++)
+		foreach (GameObject child in ActiveChildren(node))
 		{
-			GameObject child = node.GetChild(i).gameObject;
-			if (!child.activeSelf)
-				continue;
 			Text text = child.GetComponent<Text>();
-			view.Append(new string(' ', depth * 2) + child.name + (text != null ? ": " + text.text : "") + "\n");
-			ShowTree(child.transform, depth + 1, view);
+			GameObject[] inner = ActiveChildren(child.transform);
+			// Plain marks (a lock, a selection) stand on their object's line.
+			bool marks = inner.Length > 0 && inner.All(m => m.GetComponent<Text>() == null && ActiveChildren(m.transform).Length == 0);
+			view.Append(new string(' ', depth * 2) + child.name + (text != null ? ": " + text.text : "")
+				+ (marks ? " [" + string.Join(", ", inner.Select(m => m.name)) + "]" : "") + "\n");
+			if (!marks)
+				ShowTree(child.transform, depth + 1, view);
 		}
+	}
+
+	static GameObject[] ActiveChildren(Transform node)
+	{
+		return Enumerable.Range(0, node.childCount).Select(i => node.GetChild(i).gameObject).Where(c => c.activeSelf).ToArray();
 	}
 }

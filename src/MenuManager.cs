@@ -67,12 +67,14 @@ public class MenuManager :MonoBehaviour {
                 soundOffbtn.SetActive(true);
                 soundONbtn.SetActive(false);
                 AudioListener.pause = true;
+                PlayerPrefs.SetString("SoundOn", "False");
             }
             else
             {
                 soundOffbtn.SetActive(false);
                 soundONbtn.SetActive(true);
                 AudioListener.pause = false;
+                PlayerPrefs.SetString("SoundOn", "True");
             }
         
 
@@ -328,6 +330,7 @@ public class MenuManager :MonoBehaviour {
         soundOffbtn.SetActive (false);
 		soundONbtn.SetActive (true);
 		AudioListener.pause = false;
+		PlayerPrefs.SetString("SoundOn", "True");
    }
 	public void soundON()
     {
@@ -335,6 +338,7 @@ public class MenuManager :MonoBehaviour {
         soundOffbtn.SetActive(true);
 		soundONbtn.SetActive (false);
         AudioListener.pause = true;
+        PlayerPrefs.SetString("SoundOn", "False");
 
     }
 
