@@ -43,6 +43,14 @@ static class Game
 		return Script<MenuManager>();
 	}
 
+	/// <summary>The gun screen, reached from the menu through level 1.</summary>
+	public static GunSelection Guns(params (string key, int value)[] saved)
+	{
+		Menu(saved);
+		Do("MenuManager.playClick", "MenuManager.LevelSelect 1", "wait 1.1");
+		return Script<GunSelection>();
+	}
+
 	public static T Script<T>() where T : Object
 	{
 		return (T)Object.FindObjectOfType(typeof(T));
