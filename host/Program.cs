@@ -118,7 +118,7 @@ public static class Program
 			// Plain marks (a lock, a selection) stand on their object's line.
 			bool marks = inner.Length > 0 && inner.All(m => m.GetComponent<Text>() == null && ActiveChildren(m.transform).Length == 0);
 			view.Append(new string(' ', depth * 2) + child.name + (text != null ? ": " + text.text : "")
-				+ (image != null ? " " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : "") + (marks ? " [" + string.Join(", ", inner.Select(m => m.name)) + "]" : "") + "\n");
+				+ (image != null && image.enabled ? " " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : "") + (marks ? " [" + string.Join(", ", inner.Select(m => m.name)) + "]" : "") + "\n");
 			if (!marks)
 				ShowTree(child.transform, depth + 1, view);
 		}

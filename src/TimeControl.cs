@@ -146,9 +146,9 @@ public class TimeControl : MonoBehaviour
 			Timetxt.text = "" + LevelTime.ToString("0");
 		}
 
-		// Checked before the fail check and clears TimeStartStatus, so on level 10 the fail branch
-		// below never runs.
-		if(LevelTime <= 0 && PlayerPrefs.GetInt("Level") == 10){
+		// Checked before the fail check and clears TimeStartStatus, so level 10 completes once and
+		// the fail branch below never runs there.
+		if(LevelTime <= 0 && PlayerPrefs.GetInt("Level") == 10 && TimeStartStatus == 1){
 			TimeStartStatus = 0;
 			GameManager._instance.LevelCompleteStatus = 1;
 

@@ -1,4 +1,6 @@
 // Test helper: a fresh game (new process state) and the host's own commands.
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -51,9 +53,39 @@ static class Game
 		return Script<GunSelection>();
 	}
 
-	public static T Script<T>() where T : Object
+	/// <summary>A level as the gun screen starts it (the saved Level key), past the objective panel.</summary>
+	public static GameManager Play(int level, params (string key, int value)[] saved)
 	{
-		return (T)Object.FindObjectOfType(typeof(T));
+		Fresh();
+		PlayerPrefs.SetInt("Stamina", 3);
+		PlayerPrefs.SetInt("Level", level);
+		foreach (var (key, value) in saved)
+			PlayerPrefs.SetInt(key, value);
+		Load("gameplay");
+		Do("wait 0.5", "GameManager.Letsplayfunc");
+		return Script<GameManager>();
+	}
+
+	/// <summary>What the game printed on standard output (ads, device lines) while the action ran.</summary>
+	public static string Printed(Action action)
+	{
+		StringWriter output = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(output);
+		try
+		{
+			action();
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		return output.ToString();
+	}
+
+	public static T Script<T>() where T : UnityEngine.Object
+	{
+		return (T)UnityEngine.Object.FindObjectOfType(typeof(T));
 	}
 
 	/// <summary>Runs host commands, one a line, and returns what came of the last.</summary>

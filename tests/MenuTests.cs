@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -13,35 +11,22 @@ public class MenuTests
 	[Fact]
 	public void J1_LoadingBannerThenPlayPanelWithFirstRunStaminaAndSavedTotals()
 	{
-		StringWriter output = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(output);
-		try
-		{
-			Game.Fresh();
-			PlayerPrefs.SetInt("UserScore", 250);
-			PlayerPrefs.SetInt("UserGold", 40);
-			Game.Load("Main");
-			MenuManager menu = Game.Script<MenuManager>();
-			Game.Do("wait 2.9");
-			Assert.True(Shown(menu.LoadingPanel));
-			Assert.Contains("banner shown", output.ToString());
-			Assert.DoesNotContain("banner hidden", output.ToString());
-			Game.Do("wait 0.2");
-			Assert.Contains("banner hidden", output.ToString());
-			Assert.False(Shown(menu.PlayPanel));
-			Game.Do("wait 1");
-			Assert.False(Shown(menu.LoadingPanel));
-			Assert.True(Shown(menu.PlayPanel));
-			Assert.Equal(3, PlayerPrefs.GetInt("Stamina"));
-			Assert.Equal(0.6f, menu.StaminaMain.GetComponent<Image>().fillAmount, 3);
-			Assert.Equal("250", menu.CurrencyS.text);
-			Assert.Equal("40", menu.goldS.text);
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
+		Game.Fresh();
+		PlayerPrefs.SetInt("UserScore", 250);
+		PlayerPrefs.SetInt("UserGold", 40);
+		Assert.Contains("banner shown", Game.Printed(() => Game.Load("Main")));
+		MenuManager menu = Game.Script<MenuManager>();
+		Assert.DoesNotContain("banner hidden", Game.Printed(() => Game.Do("wait 2.9")));
+		Assert.True(Shown(menu.LoadingPanel));
+		Assert.Contains("banner hidden", Game.Printed(() => Game.Do("wait 0.2")));
+		Assert.False(Shown(menu.PlayPanel));
+		Game.Do("wait 1");
+		Assert.False(Shown(menu.LoadingPanel));
+		Assert.True(Shown(menu.PlayPanel));
+		Assert.Equal(3, PlayerPrefs.GetInt("Stamina"));
+		Assert.Equal(0.6f, menu.StaminaMain.GetComponent<Image>().fillAmount, 3);
+		Assert.Equal("250", menu.CurrencyS.text);
+		Assert.Equal("40", menu.goldS.text);
 	}
 
 	[Fact]
