@@ -175,17 +175,16 @@ public static partial class Scenes
 		Place("Water", new Vector3(0, 0, 0), null, typeof(Renderer), typeof(ScrollUV));
 	}
 
-	/// <summary>Lion1Special .. LionNSpecial, each 40 degrees round from the waypoint it walks to.</summary>
+	/// <summary>Lion1Special .. LionNSpecial, each 40 degrees or more round from the waypoint it walks to.</summary>
 	static void Pride(int level, int lions)
 	{
-		float[] bearings = { 185, 355, 275, 15, 255 };
-		Animal<Lion1Special>(level, "Lion1Special", bearings[0]);
-		Animal<Lion2Special>(level, "Lion2Special", bearings[1]);
-		Animal<Lion3Special>(level, "Lion3Special", bearings[2]);
+		Animal<Lion1Special>(level, "Lion1Special", 185);
+		Animal<Lion2Special>(level, "Lion2Special", 355);
+		Animal<Lion3Special>(level, "Lion3Special", 275);
 		if (lions == 5)
 		{
-			Animal<Lion4Special>(level, "Lion4Special", bearings[3]);
-			Animal<Lion5Special>(level, "Lion5Special", bearings[4]);
+			Animal<Lion4Special>(level, "Lion4Special", 15);
+			Animal<Lion5Special>(level, "Lion5Special", 255);
 		}
 	}
 }

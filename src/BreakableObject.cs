@@ -139,6 +139,18 @@ public class BreakableObject : MonoBehaviour {
 	            {
 	                NewCrocodileAI.hitStatus = 1;
 	            }
+	            else if (this.gameObject.name.Equals("Deer"))
+	            {
+	                DeerAi.hitStatus = 1;
+	            }
+	            else if (this.gameObject.name.Equals("BonusAnimal"))
+	            {
+	                BonusAnimal.hitStatus = 1;
+	            }
+	            else if (this.gameObject.name.Equals("Lion3A"))
+	            {
+	                Lion3AI.hitStatus = 1;
+	            }
 	 		}
 			
 			else if (gameObject.CompareTag("NotHit")) {

@@ -218,7 +218,7 @@ public class GameManager : MonoBehaviour {
 
 	IEnumerator LevelFailedShow()
 	{ 
-		// On odd levels the rate panel shows once per scene; otherwise the video ad flag is set.
+		// On odd levels the rate panel shows once per scene; otherwise the video ad flag is set, also once.
 		if (PlayerPrefs.GetInt ("Level") % 2 !=0 && !rateflag) {
 			AdCallerScriptComboObj.RequestBanner ();
 			rateflag = true;
@@ -227,6 +227,7 @@ public class GameManager : MonoBehaviour {
 		else if(!rateflag) {
 			print("asasasa");
 			videoAdShow ();
+			rateflag = true;
 		}
 		LevelCompleteStatus = 0;
 		// staminaFlag makes sure only one stamina point is spent per scene, whichever of fail or

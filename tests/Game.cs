@@ -97,8 +97,9 @@ static class Game
 		return result;
 	}
 
-	public static GameObject Find(string name)
+	/// <summary>What the player sees: the object and all above it are active.</summary>
+	public static bool Shown(GameObject panel)
 	{
-		return GameObject.Find(name);
+		return panel.activeInHierarchy;
 	}
 }

@@ -6,8 +6,6 @@ using Xunit;
 
 public class GameplayTests
 {
-	static bool Shown(GameObject panel) => panel.activeInHierarchy;
-
 	[Fact]
 	public void J17_OnlyTheSavedLevelIsSetUpAndPlayWaitsForLetsPlay()
 	{
@@ -20,13 +18,13 @@ public class GameplayTests
 		Assert.Equal(8, GameObject.FindGameObjectsWithTag("Animal").Length);
 		Assert.Equal(GameObject.Find("Level5FPSPos").transform.position, GameObject.Find("FPS Main").transform.position);
 		Game.Do("wait 0.5");
-		Assert.True(Shown(game.objectivePanel));
+		Assert.True(Game.Shown(game.objectivePanel));
 		Assert.Equal(0, Time.timeScale);
 		Vector3 zebra = GameObject.Find("Zebra1").transform.position;
 		Game.Do("wait 2");
 		Assert.Equal(zebra, GameObject.Find("Zebra1").transform.position);
 		Game.Do("GameManager.Letsplayfunc", "wait 2");
-		Assert.False(Shown(game.objectivePanel));
+		Assert.False(Game.Shown(game.objectivePanel));
 		Assert.Equal(1, Time.timeScale);
 		Assert.NotEqual(zebra, GameObject.Find("Zebra1").transform.position);
 	}
@@ -51,23 +49,23 @@ public class GameplayTests
 	{
 		GameManager game = Game.Play(1);
 		Game.Do("GameManager.pause");
-		Assert.True(Shown(game.pausepanel));
+		Assert.True(Game.Shown(game.pausepanel));
 		Assert.Equal(0, Time.timeScale);
 		Game.Do("GameManager.resume");
-		Assert.False(Shown(game.pausepanel));
+		Assert.False(Game.Shown(game.pausepanel));
 		Assert.Equal(1, Time.timeScale);
 		Game.Do("GameManager.pause", "GameManager.restart");
 		Assert.NotSame(game, Game.Script<GameManager>());
-		Assert.True(Shown(Game.Script<GameManager>().objectivePanel));
+		Assert.True(Game.Shown(Game.Script<GameManager>().objectivePanel));
 		Game.Do("GameManager.home");
 		Assert.Equal("Main", SceneManager.GetActiveScene().name);
-		Assert.True(Shown(Game.Script<MenuManager>().LoadingPanel));
+		Assert.True(Game.Shown(Game.Script<MenuManager>().LoadingPanel));
 
 		Game.Play(1);
 		Game.Do("GameManager.next");
 		Assert.Equal("Main", SceneManager.GetActiveScene().name);
-		Assert.True(Shown(Game.Script<MenuManager>().LevelSelectionPanel));
-		Assert.False(Shown(Game.Script<MenuManager>().LoadingPanel));
+		Assert.True(Game.Shown(Game.Script<MenuManager>().LevelSelectionPanel));
+		Assert.False(Game.Shown(Game.Script<MenuManager>().LoadingPanel));
 	}
 
 	[Fact]
@@ -76,7 +74,7 @@ public class GameplayTests
 		GameManager game = Game.Play(1, ("Stamina", 0));
 		Game.Do("GameManager.pause", "GameManager.restart");
 		Assert.Same(game, Game.Script<GameManager>());
-		Assert.True(Shown(game.pnlStaminaOut));
+		Assert.True(Game.Shown(game.pnlStaminaOut));
 	}
 
 	[Fact]
@@ -86,10 +84,10 @@ public class GameplayTests
 		Assert.Equal("hit Rabbit_L1", Game.Do("shoot Rabbit_L1"));
 		Assert.Equal("100", game.score.text);
 		Game.Do("wait 2");
-		Assert.True(Shown(game.completePanel));
+		Assert.True(Game.Shown(game.completePanel));
 		Assert.Equal("100", game.finalscore.text);
 		Assert.Equal("1", game.finalgold.text);
-		Assert.True(Shown(game.rateusPanel));
+		Assert.True(Game.Shown(game.rateusPanel));
 		Assert.Equal(1, PlayerPrefs.GetInt("LevelComplete1"));
 		Assert.Equal(2, PlayerPrefs.GetInt("Stamina"));
 		Game.Do("wait 1.9");
@@ -99,7 +97,7 @@ public class GameplayTests
 		Assert.Equal(1100, PlayerPrefs.GetInt("UserScore"));
 		Assert.Equal(11, PlayerPrefs.GetInt("UserGold"));
 		Assert.Equal(2, PlayerPrefs.GetInt("Stamina"));
-		Assert.False(Shown(game.failedPanel));
+		Assert.False(Game.Shown(game.failedPanel));
 	}
 
 	[Fact]
@@ -107,8 +105,8 @@ public class GameplayTests
 	{
 		GameManager game = Game.Play(2);
 		string printed = Game.Printed(() => Game.Do("shoot Rabbit1", "shoot Rabbit2", "wait 2"));
-		Assert.True(Shown(game.completePanel));
-		Assert.False(Shown(game.rateusPanel));
+		Assert.True(Game.Shown(game.completePanel));
+		Assert.False(Game.Shown(game.rateusPanel));
 		Assert.Contains("LvlCompleteAdCallDB played", printed);
 		Assert.Equal(1, PlayerPrefs.GetInt("LevelComplete2"));
 	}
@@ -118,9 +116,18 @@ public class GameplayTests
 	{
 		GameManager game = Game.Play(1);
 		Game.Do("move 0 0 20", "wait 0.5", "move 0 0 -200", "wait 0.5");
-		Assert.True(Shown(game.failedPanel));
-		Assert.True(Shown(game.missCatchText));
+		Assert.True(Game.Shown(game.failedPanel));
+		Assert.True(Game.Shown(game.missCatchText));
 		Assert.Equal(2, PlayerPrefs.GetInt("Stamina"));
+	}
+
+	[Fact]
+	public void AFailureRaisedEveryFrameRequestsTheVideoAdOnce()
+	{
+		GameManager game = Game.Play(2);
+		string printed = Game.Printed(() => Game.Do("move 0 0 30", "wait 0.2", "move 0 0 -200", "wait 10"));
+		Assert.True(Game.Shown(game.failedPanel));
+		Assert.Single(printed.Split('\n'), line => line.Contains("LvlCompleteAdCallDB played"));
 	}
 
 	[Theory]
@@ -130,8 +137,8 @@ public class GameplayTests
 	{
 		GameManager game = Game.Play(1, ("Stamina", stamina));
 		Game.Do("wait 36");
-		Assert.True(Shown(game.failedPanel));
-		Assert.False(Shown(game.missCatchText));
+		Assert.True(Game.Shown(game.failedPanel));
+		Assert.False(Game.Shown(game.missCatchText));
 		game.LevelFailedStatus = 1;
 		Game.Do("wait 1");
 		Assert.Equal(left, PlayerPrefs.GetInt("Stamina"));
@@ -144,9 +151,9 @@ public class GameplayTests
 	{
 		GameManager game = Game.Play(1);
 		Game.Do("shoot Rabbit_L1", "wait 2");
-		Assert.True(Shown(game.rateusPanel));
+		Assert.True(Game.Shown(game.rateusPanel));
 		string printed = Game.Printed(() => Game.Do(button));
-		Assert.False(Shown(game.rateusPanel));
+		Assert.False(Game.Shown(game.rateusPanel));
 		Assert.Equal(device, Engine.DeviceLine);
 		Assert.Contains("LvlCompleteAdCallDB played", printed);
 	}
@@ -156,13 +163,13 @@ public class GameplayTests
 	{
 		Game.Play(1);
 		TimeControl timer = Game.Script<TimeControl>();
-		Assert.True(Shown(timer.TimeObj));
+		Assert.True(Game.Shown(timer.TimeObj));
 		Game.Do("wait 10");
 		Assert.Equal("25", timer.Timetxt.text);
 		Game.Do("wait 24.5");
-		Assert.False(Shown(Game.Script<GameManager>().failedPanel));
+		Assert.False(Game.Shown(Game.Script<GameManager>().failedPanel));
 		Game.Do("wait 0.5");
-		Assert.True(Shown(Game.Script<GameManager>().failedPanel));
+		Assert.True(Game.Shown(Game.Script<GameManager>().failedPanel));
 	}
 
 	[Fact]
@@ -170,8 +177,8 @@ public class GameplayTests
 	{
 		GameManager game = Game.Play(10, ("UserGold", 10));
 		Game.Do("wait 61");
-		Assert.True(Shown(game.completePanel));
-		Assert.False(Shown(game.failedPanel));
+		Assert.True(Game.Shown(game.completePanel));
+		Assert.False(Game.Shown(game.failedPanel));
 		Assert.Equal(1, PlayerPrefs.GetInt("LevelComplete10"));
 		Assert.Equal(13, PlayerPrefs.GetInt("UserGold"));
 		Game.Do("wait 5");
@@ -182,6 +189,6 @@ public class GameplayTests
 	public void LevelsWithoutATimerKeepItHidden()
 	{
 		Game.Play(6);
-		Assert.False(Shown(Game.Script<TimeControl>().TimeObj));
+		Assert.False(Game.Shown(Game.Script<TimeControl>().TimeObj));
 	}
 }

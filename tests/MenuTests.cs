@@ -6,8 +6,6 @@ using Xunit;
 
 public class MenuTests
 {
-	static bool Shown(GameObject panel) => panel.activeInHierarchy;
-
 	[Fact]
 	public void J1_LoadingBannerThenPlayPanelWithFirstRunStaminaAndSavedTotals()
 	{
@@ -17,12 +15,12 @@ public class MenuTests
 		Assert.Contains("banner shown", Game.Printed(() => Game.Load("Main")));
 		MenuManager menu = Game.Script<MenuManager>();
 		Assert.DoesNotContain("banner hidden", Game.Printed(() => Game.Do("wait 2.9")));
-		Assert.True(Shown(menu.LoadingPanel));
+		Assert.True(Game.Shown(menu.LoadingPanel));
 		Assert.Contains("banner hidden", Game.Printed(() => Game.Do("wait 0.2")));
-		Assert.False(Shown(menu.PlayPanel));
+		Assert.False(Game.Shown(menu.PlayPanel));
 		Game.Do("wait 1");
-		Assert.False(Shown(menu.LoadingPanel));
-		Assert.True(Shown(menu.PlayPanel));
+		Assert.False(Game.Shown(menu.LoadingPanel));
+		Assert.True(Game.Shown(menu.PlayPanel));
 		Assert.Equal(3, PlayerPrefs.GetInt("Stamina"));
 		Assert.Equal(0.6f, menu.StaminaMain.GetComponent<Image>().fillAmount, 3);
 		Assert.Equal("250", menu.CurrencyS.text);
@@ -38,8 +36,8 @@ public class MenuTests
 		Game.Do("GunSelection.GunPanelBackbtn");
 		MenuManager menu = Game.Script<MenuManager>();
 		Assert.Equal("Main", SceneManager.GetActiveScene().name);
-		Assert.True(Shown(menu.LevelSelectionPanel));
-		Assert.False(Shown(menu.LoadingPanel));
+		Assert.True(Game.Shown(menu.LevelSelectionPanel));
+		Assert.False(Game.Shown(menu.LoadingPanel));
 	}
 
 	[Fact]
@@ -47,14 +45,14 @@ public class MenuTests
 	{
 		MenuManager menu = Game.Menu();
 		Game.Do("MenuManager.playClick");
-		Assert.True(Shown(menu.LevelSelectionPanel));
-		Assert.False(Shown(menu.PlayPanel));
+		Assert.True(Game.Shown(menu.LevelSelectionPanel));
+		Assert.False(Game.Shown(menu.PlayPanel));
 		Assert.True(menu.playsound.activeSelf);
 		Game.Do("wait 1.1");
 		Assert.False(menu.playsound.activeSelf);
 		Game.Do("MenuManager.levelselectionBack");
-		Assert.True(Shown(menu.PlayPanel));
-		Assert.False(Shown(menu.LevelSelectionPanel));
+		Assert.True(Game.Shown(menu.PlayPanel));
+		Assert.False(Game.Shown(menu.LevelSelectionPanel));
 	}
 
 	[Fact]
@@ -77,7 +75,7 @@ public class MenuTests
 		Game.Do("MenuManager.playClick", "MenuManager.LevelSelect 3", "wait 1.1");
 		Assert.Equal(previousComplete ? "GunSelect" : "Main", SceneManager.GetActiveScene().name);
 		if (!previousComplete)
-			Assert.True(Shown(menu.watchVideoLvl_Btn));
+			Assert.True(Game.Shown(menu.watchVideoLvl_Btn));
 	}
 
 	[Fact]
@@ -104,7 +102,7 @@ public class MenuTests
 		Assert.Equal("3 / 3", menu.TotalWatchVideoTxt.text);
 		Assert.Equal(1, PlayerPrefs.GetInt("LevelComplete2"));
 		Assert.False(menu.LockImage[1].activeSelf);
-		Assert.False(Shown(menu.watchVideoLvl_Btn));
+		Assert.False(Game.Shown(menu.watchVideoLvl_Btn));
 	}
 
 	[Fact]
@@ -112,7 +110,7 @@ public class MenuTests
 	{
 		MenuManager menu = Game.Menu(("FirstInstalled", 1), ("Stamina", 0));
 		Game.Do("MenuManager.staminaCheck");
-		Assert.True(Shown(menu.staminaPanel));
+		Assert.True(Game.Shown(menu.staminaPanel));
 		Assert.Equal("0 / 2", menu.StaminaRemainingText.text);
 		Game.Do("MenuManager.watchStaminaGainVideo");
 		Assert.Equal(0, PlayerPrefs.GetInt("Stamina"));
@@ -120,7 +118,7 @@ public class MenuTests
 		Game.Do("MenuManager.staminaCheck", "MenuManager.watchStaminaGainVideo");
 		Assert.Equal(5, PlayerPrefs.GetInt("Stamina"));
 		Assert.Equal(1f, menu.StaminaMain.GetComponent<Image>().fillAmount);
-		Assert.False(Shown(menu.staminaPanel));
+		Assert.False(Game.Shown(menu.staminaPanel));
 	}
 
 	[Theory]
@@ -145,9 +143,9 @@ public class MenuTests
 		MenuManager menu = Game.Menu();
 		Assert.Equal("True", PlayerPrefs.GetString("SoundOn"));
 		Game.Do("MenuManager.settingsON");
-		Assert.True(Shown(menu.settingspanel));
+		Assert.True(Game.Shown(menu.settingspanel));
 		Game.Do("MenuManager.soundON", "MenuManager.highquality", "MenuManager.settingsOFF");
-		Assert.False(Shown(menu.settingspanel));
+		Assert.False(Game.Shown(menu.settingspanel));
 		Assert.Equal(1, PlayerPrefs.GetInt("SoundS"));
 		Assert.Equal("False", PlayerPrefs.GetString("SoundOn"));
 		Assert.True(AudioListener.pause);
@@ -172,9 +170,9 @@ public class MenuTests
 	{
 		MenuManager menu = Game.Menu();
 		Game.Do("MenuManager.quitpanelShow");
-		Assert.True(Shown(menu.quitpanel));
+		Assert.True(Game.Shown(menu.quitpanel));
 		Game.Do("MenuManager.noquit");
-		Assert.False(Shown(menu.quitpanel));
+		Assert.False(Game.Shown(menu.quitpanel));
 		Assert.False(Engine.QuitRequested);
 		Game.Do("MenuManager.quitpanelShow", "MenuManager.yesquit");
 		Assert.Equal("Quit", Engine.DeviceLine);
@@ -186,9 +184,9 @@ public class MenuTests
 	{
 		MenuManager menu = Game.Menu();
 		Game.Do("MenuManager.coinPanelShow");
-		Assert.True(Shown(menu.coinBuyPanel));
+		Assert.True(Game.Shown(menu.coinBuyPanel));
 		Game.Do("MenuManager.closeCoinPanel");
-		Assert.False(Shown(menu.coinBuyPanel));
+		Assert.False(Game.Shown(menu.coinBuyPanel));
 	}
 
 	[Theory]
