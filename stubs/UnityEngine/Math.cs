@@ -94,9 +94,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random source = new System.Random();
-
-        public static void InitState(int seed) { source = new System.Random(seed); }
+        static readonly System.Random source = new System.Random();
 
         /// <summary>min inclusive, max exclusive (max when the two are equal).</summary>
         public static int Range(int min, int max) { return max <= min ? min : source.Next(min, max); }

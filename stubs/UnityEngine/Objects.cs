@@ -30,6 +30,7 @@ namespace UnityEngine
             {
                 Component clone = (Component)c.MemberwiseClone();
                 clone.gameObject = copy;
+                clone.awoken = clone.started = false;
                 copy.components.Add(clone);
             }
             copy.transform.position = position;
