@@ -1,5 +1,6 @@
 // The host example: loads "Main", runs the frames, and reads the player's commands from standard
-// input, one a line, printing what came of each.
+// input, one a line, printing what came of each. Saved values live in PlayerPrefs.txt in the
+// directory it is started from, loaded at start and written when the run ends.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -11,15 +12,18 @@ using UnityEngine.UI;
 public static class Program
 {
 	public const float Frame = 1f / 30;
+	const string PrefsFile = "PlayerPrefs.txt";
 
 	public static void Main()
 	{
+		PlayerPrefs.Load(PrefsFile);
 		Scenes.Register();
 		Engine.LoadScene("Main");
 		Engine.RunFrames(1, Frame);
 		string line;
 		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
 			Console.WriteLine(Run(line));
+		PlayerPrefs.Save(PrefsFile);
 	}
 
 	/// <summary>Carries out one command and says what came of it.</summary>

@@ -1,7 +1,10 @@
 // Stand-in for the Unity engine's static services (not the engine itself): time, log, saved
-// settings in memory, quality, audio, resources, and what a device would do, printed as a line.
+// settings in memory (the host keeps them in a file between runs), quality, audio, resources,
+// and what a device would do, printed as a line.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -49,6 +52,19 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue = "") { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
         public static void SetString(string key, string value) { values[key] = value; }
         public static void DeleteAll() { values.Clear(); }
+
+        /// <summary>For the host: one "key TAB int|string TAB value" a line; no file is a first run.</summary>
+        public static void Load(string path)
+        {
+            if (File.Exists(path))
+                foreach (string[] f in File.ReadAllLines(path).Select(l => l.Split('\t', 3)))
+                    values[f[0]] = f[1] == "int" ? int.Parse(f[2]) : (object)f[2];
+        }
+
+        public static void Save(string path)
+        {
+            File.WriteAllLines(path, values.Select(p => p.Key + "\t" + (p.Value is int ? "int" : "string") + "\t" + p.Value));
+        }
     }
 
     public static class QualitySettings
