@@ -166,7 +166,10 @@ public class Cow1AI  : MonoBehaviour
         }
         else if (BulletHit >= 2)
         {
-            gameObject.GetComponent<AudioSource>().PlayOneShot(Attacksound);
+            if (togle && PlayerPrefs.GetString("SoundOn") == "True")
+            {
+                gameObject.GetComponent<AudioSource>().PlayOneShot(Attacksound);
+            }
 
             agent.speed = 0;
 

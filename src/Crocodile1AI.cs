@@ -125,7 +125,7 @@ public class Crocodile1AI  : MonoBehaviour
                 {
                     print("sdsds");
                     gameObject.GetComponent<Animation>().CrossFade("walkBite", 0.1f);
-                    Slider.GetComponent<Slider>().value -= 0.008f;
+                    Slider.GetComponent<Slider>().value -= 0.48f * Time.deltaTime;
                     if (Slider.GetComponent<Slider>().value <= 0.1)
                     {
                         GameManager._instance.LevelFailedStatus = 1;
@@ -151,7 +151,7 @@ public class Crocodile1AI  : MonoBehaviour
                 if (PlayerDistance <= 4f)
                 {
                     gameObject.GetComponent<Animation>().CrossFade("walkBite", 0.1f);
-                    Slider.GetComponent<Slider>().value -= 0.008f;
+                    Slider.GetComponent<Slider>().value -= 0.48f * Time.deltaTime;
                     if (Slider.GetComponent<Slider>().value <= 0.1)
                     {
                         GameManager._instance.LevelFailedStatus = 1;
@@ -210,10 +210,12 @@ public class Crocodile1AI  : MonoBehaviour
     {
         print("sdsdsdsds");
         if (BulletHit < 3)
+        {
             BulletHit++;
 
-        if(BulletHit>=3)
-        GameManager._instance.killCounter = GameManager._instance.killCounter - 1;
+            if(BulletHit>=3)
+            GameManager._instance.killCounter = GameManager._instance.killCounter - 1;
+        }
 
         Debug.Log("Got hit");
     }

@@ -108,7 +108,7 @@ public class Crocodile1Attack : MonoBehaviour
                 {
                     print("sdsds");
                     gameObject.GetComponent<Animation>().CrossFade("walkBite", 0.1f);
-                    Slider.GetComponent<Slider>().value -= 0.008f;
+                    Slider.GetComponent<Slider>().value -= 0.48f * Time.deltaTime;
                     if (Slider.GetComponent<Slider>().value <= 0.1)
                     {
                         GameManager._instance.LevelFailedStatus = 1;
@@ -153,7 +153,7 @@ public class Crocodile1Attack : MonoBehaviour
                 {
                     print("sdsds");
                     gameObject.GetComponent<Animation>().CrossFade("walkBite", 0.1f);
-                    Slider.GetComponent<Slider>().value -= 0.008f;
+                    Slider.GetComponent<Slider>().value -= 0.48f * Time.deltaTime;
                     if (Slider.GetComponent<Slider>().value <= 0.1)
                     {
                         GameManager._instance.LevelFailedStatus = 1;
@@ -214,7 +214,7 @@ public class Crocodile1Attack : MonoBehaviour
         }
 
 
-        if (attackingAnimalDistance <= 5)
+        if (attackingAnimalDistance <= 5 && BulletHit == 1 && !flag)
         {
             GameManager._instance.LevelFailedStatus = 1;
         }
@@ -226,12 +226,14 @@ public class Crocodile1Attack : MonoBehaviour
     {
         print("sdsdsdsds");
         if (BulletHit < 3)
+        {
             BulletHit++;
 
-        if (BulletHit >= 3)
-        {
-            GameManager._instance.killCounter = GameManager._instance.killCounter - 1;
-            print("GameManager._instance.killCounter" + GameManager._instance.killCounter);
+            if (BulletHit >= 3)
+            {
+                GameManager._instance.killCounter = GameManager._instance.killCounter - 1;
+                print("GameManager._instance.killCounter" + GameManager._instance.killCounter);
+            }
         }
 
 

@@ -21,11 +21,11 @@ if(hitStatus==1){ApplyDamage();hitStatus=0;}
 // keeps doing whatever it did last.
 fireCounter=fireCounter+Time.deltaTime;PlayerDistance=Vector3.Distance(Player.transform.position,transform.position);if(BulletHit==1){if(PlayerDistance>30){if(timethink<=0){
 // timethink counts frames, not seconds. A new random waypoint is picked every 100 to 200 frames.
-// The bite drains 0.008 per frame, so a full bar (1.0) reaches the 0.1 fail mark after about 113
-// frames, roughly 1.9 s at 60 fps.
-timethink=Random.Range(100,200);index=Random.Range(0,Targets.Length);targetPosition=Targets[index];}else{timethink--;distance=Vector3.Distance(targetPosition.transform.position,transform.position);if(distance<1){gameObject.GetComponent<Animation>().CrossFade("idle",0.5f);agent.speed=0;agent.SetDestination(transform.position);}else{gameObject.GetComponent<Animation>().CrossFade("walk",0.5f);agent.speed=1;agent.SetDestination(targetPosition.transform.position);agent.transform.LookAt(targetPosition.transform.position);}}}else if(PlayerDistance<20){print ("Andar a gaya ");flag=true;if(PlayerDistance<=4){print ("sdsds");gameObject.GetComponent<Animation>().CrossFade("walkBite",0.1f);Slider.GetComponent<Slider>().value-=0.008f;if(Slider.GetComponent<Slider>().value<=0.1){GameManager._instance.LevelFailedStatus=1;}}else{gameObject.GetComponent<Animation>().CrossFade("run",0.3f);}agent.SetDestination(Player.transform.position);agent.speed=3.5f;transform.LookAt(Player.transform.position);}}
+// The bite drains 0.48 per second of game time, so a full bar (1.0) reaches the 0.1 fail mark in
+// roughly 1.9 s.
+timethink=Random.Range(100,200);index=Random.Range(0,Targets.Length);targetPosition=Targets[index];}else{timethink--;distance=Vector3.Distance(targetPosition.transform.position,transform.position);if(distance<1){gameObject.GetComponent<Animation>().CrossFade("idle",0.5f);agent.speed=0;agent.SetDestination(transform.position);}else{gameObject.GetComponent<Animation>().CrossFade("walk",0.5f);agent.speed=1;agent.SetDestination(targetPosition.transform.position);agent.transform.LookAt(targetPosition.transform.position);}}}else if(PlayerDistance<20){print ("Andar a gaya ");flag=true;if(PlayerDistance<=4){print ("sdsds");gameObject.GetComponent<Animation>().CrossFade("walkBite",0.1f);Slider.GetComponent<Slider>().value-=0.48f*Time.deltaTime;if(Slider.GetComponent<Slider>().value<=0.1){GameManager._instance.LevelFailedStatus=1;}}else{gameObject.GetComponent<Animation>().CrossFade("run",0.3f);}agent.SetDestination(Player.transform.position);agent.speed=3.5f;transform.LookAt(Player.transform.position);}}
 // The attack sound is limited to once per fireDelay (2.11 s) while chasing.
-if(BulletHit>=2 && BulletHit < 3){if(PlayerDistance<20){if(PlayerDistance <= 4){gameObject.GetComponent<Animation>().CrossFade("walkBite",0.1f);Slider.GetComponent<Slider>().value-=0.008f;if(Slider.GetComponent<Slider>().value<=0.1){GameManager._instance.LevelFailedStatus=1;}}else{gameObject.GetComponent<Animation>().CrossFade("run",0.1f);}agent.SetDestination(Player.transform.position);agent.speed=4.5f;transform.LookAt(Player.transform.position);if(fireCounter>fireDelay){if(PlayerPrefs.GetString("SoundOn")=="True"){
+if(BulletHit>=2 && BulletHit < 3){if(PlayerDistance<20){if(PlayerDistance <= 4){gameObject.GetComponent<Animation>().CrossFade("walkBite",0.1f);Slider.GetComponent<Slider>().value-=0.48f*Time.deltaTime;if(Slider.GetComponent<Slider>().value<=0.1){GameManager._instance.LevelFailedStatus=1;}}else{gameObject.GetComponent<Animation>().CrossFade("run",0.1f);}agent.SetDestination(Player.transform.position);agent.speed=4.5f;transform.LookAt(Player.transform.position);if(fireCounter>fireDelay){if(PlayerPrefs.GetString("SoundOn")=="True"){
 gameObject.GetComponent<AudioSource>().PlayOneShot(Attacksound);}fireCounter=0f;}}
 else{timethink--;distance=Vector3.Distance(targetPosition.transform.position,transform.position);gameObject.GetComponent<Animation>().CrossFade("run",0.5f);agent.speed=3;agent.SetDestination(targetPosition.transform.position);agent.transform.LookAt(targetPosition.transform.position);}}
 if(BulletHit>=3){
@@ -37,6 +37,6 @@ if (togle){togle=false;
 }}
 }
 public void ApplyDamage(){
-// BulletHit is capped at 3. The kill counter drops when the hit that reaches 3 lands.
-print("sdsdsdsds");if(BulletHit<3){BulletHit++;}if(BulletHit>=3){GameManager._instance.killCounter=GameManager._instance.killCounter-1;
-}Debug.Log("Got hit");}private void scoreMange(){GameManager._instance.killCounterStatus=1;}}
+// BulletHit is capped at 3. The kill counter drops once, when the hit that reaches 3 lands.
+print("sdsdsdsds");if(BulletHit<3){BulletHit++;if(BulletHit>=3){GameManager._instance.killCounter=GameManager._instance.killCounter-1;
+}}Debug.Log("Got hit");}private void scoreMange(){GameManager._instance.killCounterStatus=1;}}

@@ -25,7 +25,7 @@ if(hitStatus==1){ApplyDamage();hitStatus=0;}
 fireCounter=fireCounter+Time.deltaTime;PlayerDistance=Vector3.Distance(Player.transform.position,transform.position);if(PlayerPrefs.GetInt("Level")==7){attackingAnimalDistance=Vector3.Distance(AttackingGoat.transform.position,transform.position);}else if(PlayerPrefs.GetInt("Level")==8||PlayerPrefs.GetInt("Level")==13){attackingAnimalDistance=Vector3.Distance(CorocodileAttackingCowL8.transform.position,transform.position);}if(BulletHit==1){
 // While unhurt, the crocodile notices the player only within 11 units. Otherwise it keeps heading
 // to its single waypoint.
-distance=Vector3.Distance(targetPosition.transform.position,transform.position);if(PlayerDistance<11){print ("Andar a gaya ");flag=true;if(PlayerDistance<=4){gameObject.GetComponent<Animation>().CrossFade("walkBite",0.1f);Slider.GetComponent<Slider>().value-=0.008f;if(Slider.GetComponent<Slider>().value<=0.1){GameManager._instance.LevelFailedStatus=1;}}else{gameObject.GetComponent<Animation>().CrossFade("run",0.3f);}agent.SetDestination(Player.transform.position);agent.speed=3.5f;transform.LookAt(Player.transform.position);}
+distance=Vector3.Distance(targetPosition.transform.position,transform.position);if(PlayerDistance<11){print ("Andar a gaya ");flag=true;if(PlayerDistance<=4){gameObject.GetComponent<Animation>().CrossFade("walkBite",0.1f);Slider.GetComponent<Slider>().value-=0.48f*Time.deltaTime;if(Slider.GetComponent<Slider>().value<=0.1){GameManager._instance.LevelFailedStatus=1;}}else{gameObject.GetComponent<Animation>().CrossFade("run",0.3f);}agent.SetDestination(Player.transform.position);agent.speed=3.5f;transform.LookAt(Player.transform.position);}
 else{
 print("dsds");gameObject.GetComponent<Animation>().CrossFade("run",0.5f);agent.speed=2;agent.SetDestination(targetPosition.transform.position);agent.transform.LookAt(targetPosition.transform.position);}}
 // The first hit turns on the animal's walk AI, so the goat or cow starts moving away. The bite
@@ -33,7 +33,7 @@ print("dsds");gameObject.GetComponent<Animation>().CrossFade("run",0.5f);agent.s
 if(BulletHit>=2 && BulletHit < 3){if(PlayerPrefs.GetInt("Level")==7){AttackingGoat.gameObject.GetComponent<GoatWalkAI>().enabled=true;}else if(PlayerPrefs.GetInt("Level")==8||PlayerPrefs.GetInt("Level")==13){CorocodileAttackingCowL8.gameObject.GetComponent<CowWalkAI>().enabled=true;}if(PlayerDistance<20){if(PlayerDistance <= 7){
 // Level 7 uses walkBite and levels 8 and 13 use jumpAttack. Any other level plays no bite
 // animation but still drains the bar.
-print("sdsds");if(PlayerPrefs.GetInt("Level")==7){gameObject.GetComponent<Animation>().CrossFade("walkBite",0.1f);}else if(PlayerPrefs.GetInt("Level")==8||PlayerPrefs.GetInt("Level")==13){gameObject.GetComponent<Animation>().CrossFade("jumpAttack",0.1f);}Slider.GetComponent<Slider>().value-=0.008f;if(Slider.GetComponent<Slider>().value<=0.1){GameManager._instance.LevelFailedStatus=1;}}else{gameObject.GetComponent<Animation>().CrossFade("run",0.1f);}agent.SetDestination(Player.transform.position);agent.speed=4.5f;transform.LookAt(Player.transform.position);if(fireCounter>fireDelay){if(PlayerPrefs.GetString("SoundOn")=="True"){
+print("sdsds");if(PlayerPrefs.GetInt("Level")==7){gameObject.GetComponent<Animation>().CrossFade("walkBite",0.1f);}else if(PlayerPrefs.GetInt("Level")==8||PlayerPrefs.GetInt("Level")==13){gameObject.GetComponent<Animation>().CrossFade("jumpAttack",0.1f);}Slider.GetComponent<Slider>().value-=0.48f*Time.deltaTime;if(Slider.GetComponent<Slider>().value<=0.1){GameManager._instance.LevelFailedStatus=1;}}else{gameObject.GetComponent<Animation>().CrossFade("run",0.1f);}agent.SetDestination(Player.transform.position);agent.speed=4.5f;transform.LookAt(Player.transform.position);if(fireCounter>fireDelay){if(PlayerPrefs.GetString("SoundOn")=="True"){
 gameObject.GetComponent<AudioSource>().PlayOneShot(Attacksound);}fireCounter=0f;}}
 else{timethink--;distance=Vector3.Distance(targetPosition.transform.position,transform.position);gameObject.GetComponent<Animation>().CrossFade("run",0.5f);agent.speed=2;agent.SetDestination(targetPosition.transform.position);agent.transform.LookAt(targetPosition.transform.position);}}
 if(BulletHit>=3){
@@ -41,8 +41,7 @@ agent.speed=0;gameObject.GetComponent<Animation>().CrossFade("death",1f);Destroy
 if (!flagy){scoreMange();flagy=true;}gameObject.GetComponent<Rigidbody>().isKinematic=true;
 if (togle){togle=false;
 }}
-// This check runs in every state, so the level can still fail while the crocodile is wounded or
-// dying if it is near the animal.
-if(attackingAnimalDistance<=5){GameManager._instance.LevelFailedStatus=1;}}
+// Only a crocodile that has neither gone for the player nor been hit fails the level near the animal.
+if(attackingAnimalDistance<=5 && BulletHit==1 && !flag){GameManager._instance.LevelFailedStatus=1;}}
 public void ApplyDamage(){
-print("sdsdsdsds");if(BulletHit<3){BulletHit++;}if(BulletHit>=3){GameManager._instance.killCounter=GameManager._instance.killCounter-1;print("GameManager._instance.killCounter"+GameManager._instance.killCounter);}Debug.Log("Got hit");}private void scoreMange(){GameManager._instance.killCounterStatus=1;}}
+print("sdsdsdsds");if(BulletHit<3){BulletHit++;if(BulletHit>=3){GameManager._instance.killCounter=GameManager._instance.killCounter-1;print("GameManager._instance.killCounter"+GameManager._instance.killCounter);}}Debug.Log("Got hit");}private void scoreMange(){GameManager._instance.killCounterStatus=1;}}

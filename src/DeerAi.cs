@@ -14,10 +14,9 @@ BloodSpawn=GameObject.Find("Blood_Rabbit").transform;
 nav = GetComponent<NavMeshAgent>();
 bloodT = false;}
 void Update () {
-// The wander target is myX plus a random value in myX±100, so it centres on twice the anchor. For
-// example, myX = 10 gives a range of -80 to 120. A new destination is set every frame the timer is
-// below newtarget.
-PlayerDistance=Vector3.Distance(Player.transform.position,transform.position);if(hitStatus==1){ApplyDamage();hitStatus=0;}timer=timer+Time.deltaTime;if(timer >= newtarget){myX=transform.position.x;myZ=transform.position.z;timer=0;}else if(BulletHit <= 2){print("else");float targetX=myX+Random.Range(myX-100,myX+100);float targetZ=myZ+Random.Range(myZ-100,myZ+100);Target=new Vector3(targetX,transform.position.y,targetZ);nav.SetDestination(Target);nav.speed=2;gameObject.GetComponent<Animation>().CrossFade("walk",0.5f);
+// The wander target is a random point within 100 of the anchor (myX, myZ). A new destination is set
+// every frame the timer is below newtarget.
+PlayerDistance=Vector3.Distance(Player.transform.position,transform.position);if(hitStatus==1){ApplyDamage();hitStatus=0;}timer=timer+Time.deltaTime;if(timer >= newtarget){myX=transform.position.x;myZ=transform.position.z;timer=0;}else if(BulletHit <= 2){print("else");float targetX=Random.Range(myX-100,myX+100);float targetZ=Random.Range(myZ-100,myZ+100);Target=new Vector3(targetX,transform.position.y,targetZ);nav.SetDestination(Target);nav.speed=2;gameObject.GetComponent<Animation>().CrossFade("walk",0.5f);
 }
 // The death block runs every frame until the object is destroyed 1.8 s later. flagy and bloodT
 // keep the score and the blood effect to once each.
@@ -25,7 +24,7 @@ if(BulletHit >= 2){print("sdwdsd");nav.speed=0;nav.SetDestination(transform.posi
 scoreMange();flagy=true;}Invoke("bloodhity",.5f);
 gameObject.GetComponent<Rigidbody>().isKinematic=true;}
 // This runs after wandering in the same frame, so fleeing at speed 4.5 overrides the walk target.
-if(PlayerDistance < 20 && BulletHit==1){print("20");float targetX=myX+Random.Range(myX-100,myX+100);float targetZ=myZ+Random.Range(myZ-100,myZ+100);Target=new Vector3(targetX,transform.position.y,targetZ);nav.SetDestination(Target);nav.speed=4.5f;gameObject.GetComponent<Animation>().CrossFade("run",0.5f);}
+if(PlayerDistance < 20 && BulletHit==1){print("20");float targetX=Random.Range(myX-100,myX+100);float targetZ=Random.Range(myZ-100,myZ+100);Target=new Vector3(targetX,transform.position.y,targetZ);nav.SetDestination(Target);nav.speed=4.5f;gameObject.GetComponent<Animation>().CrossFade("run",0.5f);}
 }public void ApplyDamage(){
 print("sdsdsdsds");BulletHit++;Debug.Log("Got hit");}public void bloodhity(){if(!bloodT){Instantiate(Blood,BloodSpawn.position,Quaternion.identity);bloodT=true;}}
 private void scoreMange(){

@@ -139,7 +139,9 @@ public class Goat2AI : MonoBehaviour
 			}
 		else if (BulletHit >= 2)
 		{
-				this.gameObject.GetComponent<AudioSource> ().PlayOneShot (Attacksound);
+				if (togle && PlayerPrefs.GetString ("SoundOn") == "True") {
+					this.gameObject.GetComponent<AudioSource> ().PlayOneShot (Attacksound);
+				}
 				agent.speed = 0f;
 			    this.gameObject.GetComponent<Animation>().CrossFade("death", 1f);
 				Destroy (this.gameObject, 2.5f);

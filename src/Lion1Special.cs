@@ -144,9 +144,9 @@ public class Lion1Special : MonoBehaviour {
                 {
                     print("sdsds");
                     GetComponent<Animation>().CrossFade("jumpAttack", 0.1f);
-                    // The drain is per frame, not per second, so it speeds up with frame rate; at
-                    // 60 fps a full bar of 1 reaches the 0.1 fail level in about 1.9 s.
-                    Slider.GetComponent<Slider>().value -= 0.008f;
+                    // The drain is 0.48 a second of game time, so a full bar of 1 reaches the 0.1
+                    // fail level in about 1.9 s, and nothing drains while the game is paused.
+                    Slider.GetComponent<Slider>().value -= 0.48f * Time.deltaTime;
                     if (Slider.GetComponent<Slider>().value <= 0.1)
                     {
                         GameManager._instance.LevelFailedStatus = 1;
@@ -187,7 +187,7 @@ public class Lion1Special : MonoBehaviour {
                 if (PlayerDistance <= 4.0f)
                 {
                     GetComponent<Animation>().CrossFade("jumpAttack", 0.1f);
-                    Slider.GetComponent<Slider>().value -= 0.008f;
+                    Slider.GetComponent<Slider>().value -= 0.48f * Time.deltaTime;
                     if (Slider.GetComponent<Slider>().value <= 0.1)
                     {
                         GameManager._instance.LevelFailedStatus = 1;
@@ -224,9 +224,12 @@ public class Lion1Special : MonoBehaviour {
 
         if (BulletHit >= 3)
         {
-            // This runs every frame until the object is destroyed 1.5 s later, so the sound plays
-            // again each frame and skips the SoundOn setting.
-            GetComponent<AudioSource>().PlayOneShot(Attacksound);
+            // This runs every frame until the object is destroyed 1.5 s later; togle lets the
+            // sound play on the first of them only, and only with sound on.
+            if (togle == true && PlayerPrefs.GetString("SoundOn") == "True")
+            {
+                GetComponent<AudioSource>().PlayOneShot(Attacksound);
+            }
             agent.speed = 0;
             GetComponent<Animation>().CrossFade("death", 1.0f);
             Destroy(gameObject, 1.5f);
@@ -254,7 +257,7 @@ public class Lion1Special : MonoBehaviour {
     public void ApplyDamage()
     {
         print("sdsdsdsds");
-            // Hits after the third are ignored, but the kill count is still lowered again below.
+            // Hits after the third are ignored.
             if (BulletHit < 3)
             {
 
@@ -270,13 +273,11 @@ public class Lion1Special : MonoBehaviour {
                     Lion3Special._instance.BulletHit = 2;
                 }
                 BulletHit++;
-            }
-            if (BulletHit >= 3)
-            {
-
-                // Lowered on each hit that leaves BulletHit at 3 or more, not only on the killing
-                // one.
-                GameManager._instance.killCounter = GameManager._instance.killCounter - 1;
+                if (BulletHit >= 3)
+                {
+                    // Lowered once, on the killing hit.
+                    GameManager._instance.killCounter = GameManager._instance.killCounter - 1;
+                }
             }
 
         

@@ -105,7 +105,7 @@ public class Lion2AI : MonoBehaviour {
                 {
                     print("sdsds");
                     GetComponent<Animation>().CrossFade("jumpAttack", 0.1f);
-                    Slider.GetComponent<Slider>().value -= 0.008f;
+                    Slider.GetComponent<Slider>().value -= 0.48f * Time.deltaTime;
                     if (Slider.GetComponent<Slider>().value <= 0.1)
                     {
                         GameManager._instance.LevelFailedStatus = 1;
@@ -144,7 +144,7 @@ public class Lion2AI : MonoBehaviour {
                 if (PlayerDistance <= 4.0f)
                 {
                     GetComponent<Animation>().CrossFade("jumpAttack", 0.1f);
-                    Slider.GetComponent<Slider>().value -= 0.008f;
+                    Slider.GetComponent<Slider>().value -= 0.48f * Time.deltaTime;
                     if (Slider.GetComponent<Slider>().value <= 0.1)
                     {
                         GameManager._instance.LevelFailedStatus = 1;
@@ -179,7 +179,10 @@ public class Lion2AI : MonoBehaviour {
 
         if (BulletHit >= 3)
         {
-            GetComponent<AudioSource>().PlayOneShot(Attacksound);
+            if (togle == true && PlayerPrefs.GetString("SoundOn") == "True")
+            {
+                GetComponent<AudioSource>().PlayOneShot(Attacksound);
+            }
             agent.speed = 0;
             GetComponent<Animation>().CrossFade("death", 1.0f);
             Destroy(gameObject, 1.5f);
@@ -194,9 +197,9 @@ public class Lion2AI : MonoBehaviour {
                 togle = false;
             }
         }
-        // No charge exception: even while chasing the player, the level fails whenever the lion is
-        // within 3.1 of the cow, dead or alive until it is destroyed.
-        if(attackingAnimalDistance <= 3.1f)
+        // Only a lion that has neither charged the player nor been hit fails the level by coming
+        // within 3.1 of the cow.
+        if(attackingAnimalDistance <= 3.1f && BulletHit == 1 && !flag)
         {
             GameManager._instance.LevelFailedStatus = 1;
         }
@@ -208,13 +211,11 @@ public class Lion2AI : MonoBehaviour {
             if (BulletHit < 3)
             {
                 BulletHit++;
-            }
-            if (BulletHit >= 3)
-            {
-
-                // Lowered on every hit that finds BulletHit at 3 or more, so later hits lower it
-                // again.
-                GameManager._instance.killCounter = GameManager._instance.killCounter - 1;
+                if (BulletHit >= 3)
+                {
+                    // Lowered once, on the killing hit.
+                    GameManager._instance.killCounter = GameManager._instance.killCounter - 1;
+                }
             }
         
         Debug.Log("Got hit");

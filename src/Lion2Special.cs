@@ -141,7 +141,7 @@ public class Lion2Special : MonoBehaviour {
                 {
                     print("sdsds");
                     GetComponent<Animation>().CrossFade("jumpAttack", 0.1f);
-                    Slider.GetComponent<Slider>().value -= 0.008f;
+                    Slider.GetComponent<Slider>().value -= 0.48f * Time.deltaTime;
                     if (Slider.GetComponent<Slider>().value <= 0.1)
                     {
                         GameManager._instance.LevelFailedStatus = 1;
@@ -186,9 +186,9 @@ public class Lion2Special : MonoBehaviour {
                 if (PlayerDistance <= 4.0f)
                 {
                     GetComponent<Animation>().CrossFade("jumpAttack", 0.1f);
-                    // About 0.5 per second at 60 fps; the check uses the value after the cut, so
+                    // About 0.5 per second of game time; the check uses the value after the cut, so
                     // the frame that reaches 0.1 fails the level.
-                    Slider.GetComponent<Slider>().value -= 0.008f;
+                    Slider.GetComponent<Slider>().value -= 0.48f * Time.deltaTime;
                     if (Slider.GetComponent<Slider>().value <= 0.1)
                     {
                         GameManager._instance.LevelFailedStatus = 1;
@@ -223,7 +223,10 @@ public class Lion2Special : MonoBehaviour {
 
         if (BulletHit >= 3)
         {
-            GetComponent<AudioSource>().PlayOneShot(Attacksound);
+            if (togle == true && PlayerPrefs.GetString("SoundOn") == "True")
+            {
+                GetComponent<AudioSource>().PlayOneShot(Attacksound);
+            }
             agent.speed = 0;
             GetComponent<Animation>().CrossFade("death", 1.0f);
             Destroy(gameObject, 1.5f);
@@ -256,13 +259,11 @@ public class Lion2Special : MonoBehaviour {
                 Lion1Special._instance.BulletHit = 2;
                 Lion3Special._instance.BulletHit = 2;
                 BulletHit++;
-            }
-            if (BulletHit >= 3)
-            {
-
-                // The kill count is lowered again on each extra hit during the 1.5 s before the
-                // object is destroyed.
-                GameManager._instance.killCounter = GameManager._instance.killCounter - 1;
+                if (BulletHit >= 3)
+                {
+                    // Lowered once, on the killing hit.
+                    GameManager._instance.killCounter = GameManager._instance.killCounter - 1;
+                }
             }
 
         

@@ -123,9 +123,9 @@ public class Lion3AI : MonoBehaviour {
 					print("sdsds");
 					GetComponent<Animation>().CrossFade ("jumpAttack", 0.1f);
 
-					// Drain per frame, so the rate depends on frame rate: at 60 fps, a full bar of
-					// 1 reaches 0.1 after about 113 frames, just under 2 seconds.
-					Slider.GetComponent<Slider>().value  -= 0.008f;
+					// Drain per second of game time: a full bar of 1 reaches 0.1 in just under
+					// 2 seconds, and nothing drains while the game is paused.
+					Slider.GetComponent<Slider>().value  -= 0.48f * Time.deltaTime;
 
 					if(Slider.GetComponent<Slider>().value <= 0.1 ){
 						
@@ -175,7 +175,7 @@ public class Lion3AI : MonoBehaviour {
 
 				
 
-					Slider.GetComponent<Slider>().value  -= 0.008f;
+					Slider.GetComponent<Slider>().value  -= 0.48f * Time.deltaTime;
 
 					if(Slider.GetComponent<Slider>().value <= 0.1 ){
 						
@@ -248,15 +248,13 @@ public class Lion3AI : MonoBehaviour {
 		
 		
 		
-		// Caps BulletHit at 3, but the kill counter still drops on every later hit while the
-		// object lives.
+		// Caps BulletHit at 3; the kill counter drops once, on the hit that reaches it.
 		if (BulletHit < 3) {
 			BulletHit++;
 
-		}
-
-		if(BulletHit >= 3){
-			GameManager._instance.killCounter = GameManager._instance.killCounter - 1;
+			if(BulletHit >= 3){
+				GameManager._instance.killCounter = GameManager._instance.killCounter - 1;
+			}
 		}
 		
 		Debug.Log ("Got hit");

@@ -192,7 +192,7 @@ public class Lion3Special : MonoBehaviour {
 					GetComponent<Animation>().CrossFade ("jumpAttack", 0.1f);
 					
 
-					Slider.GetComponent<Slider>().value  -= 0.008f;
+					Slider.GetComponent<Slider>().value  -= 0.48f * Time.deltaTime;
 
 					if(Slider.GetComponent<Slider>().value <= 0.1 ){
 						
@@ -266,7 +266,7 @@ public class Lion3Special : MonoBehaviour {
 				if (PlayerDistance <= 4) {
 					GetComponent<Animation>().CrossFade ("jumpAttack", 0.1f);
 
-					Slider.GetComponent<Slider>().value  -= 0.008f;
+					Slider.GetComponent<Slider>().value  -= 0.48f * Time.deltaTime;
 
 					if(Slider.GetComponent<Slider>().value  <= 0.1 ){
 						
@@ -305,9 +305,10 @@ public class Lion3Special : MonoBehaviour {
 			
 		}else if(BulletHit >=3){
 
-			// Unlike the wounded roar, this ignores the SoundOn setting and plays every frame
-			// until the object is destroyed.
-			GetComponent<AudioSource> ().PlayOneShot (Attacksound);
+			// Like the wounded roar, this follows the SoundOn setting; togle plays it once.
+			if(togle == true && PlayerPrefs.GetString("SoundOn") == "True"){
+				GetComponent<AudioSource> ().PlayOneShot (Attacksound);
+			}
 			agent.speed =0;
 			GetComponent<Animation>().CrossFade("death",1.0f);
 			Destroy(gameObject,1.5f);
@@ -352,13 +353,11 @@ public class Lion3Special : MonoBehaviour {
 			Lion2Special._instance.BulletHit = 2;
 
 			BulletHit++;
-		}
-		
-		 // Reached on every hit once BulletHit is 3, so extra shots before destruction keep
-		 // lowering killCounter.
-		 if(BulletHit >= 3){
-			GameManager._instance.killCounter = GameManager._instance.killCounter - 1;
-			
+
+			// Lowered once, on the killing hit.
+			if(BulletHit >= 3){
+				GameManager._instance.killCounter = GameManager._instance.killCounter - 1;
+			}
 		}
 		
 	}

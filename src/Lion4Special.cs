@@ -187,7 +187,7 @@ public class Lion4Special : MonoBehaviour {
 					GetComponent<Animation>().CrossFade ("jumpAttack", 0.1f);
 					
 					
-					Slider.GetComponent<Slider>().value  -= 0.008f;
+					Slider.GetComponent<Slider>().value  -= 0.48f * Time.deltaTime;
 					
 					if(Slider.GetComponent<Slider>().value <= 0.1 ){
 						
@@ -261,7 +261,7 @@ public class Lion4Special : MonoBehaviour {
 					
 					
 					
-					Slider.GetComponent<Slider>().value  -= 0.008f;
+					Slider.GetComponent<Slider>().value  -= 0.48f * Time.deltaTime;
 					
 					if(Slider.GetComponent<Slider>().value  <= 0.1 ){
 						
@@ -356,13 +356,10 @@ public class Lion4Special : MonoBehaviour {
 
 			BulletHit++;
 
-		}
-		
-		
-		
-		// As in the other lions, every hit at the cap lowers killCounter again.
-		if(BulletHit >= 3){
-			GameManager._instance.killCounter = GameManager._instance.killCounter - 1;
+			// As in the other lions, only the hit that reaches the cap lowers killCounter.
+			if(BulletHit >= 3){
+				GameManager._instance.killCounter = GameManager._instance.killCounter - 1;
+			}
 		}
 		
 		

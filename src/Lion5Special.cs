@@ -175,10 +175,9 @@ public class Lion5Special : MonoBehaviour
                 {
                     print("sdsds");
                     gameObject.GetComponent<Animation>().CrossFade("jumpAttack", 0.1f);
-                    // Drains the shared health bar per frame, so the loss depends on frame rate:
-                    // at 60 fps about 0.48 per second, reaching the 0.1 failure threshold from
-                    // full in under two seconds.
-                    Slider.GetComponent<Slider>().value -= 0.008f;
+                    // Drains the shared health bar by 0.48 per second of game time, reaching the
+                    // 0.1 failure threshold from full in under two seconds.
+                    Slider.GetComponent<Slider>().value -= 0.48f * Time.deltaTime;
 
                     if (Slider.GetComponent<Slider>().value <= 0.1)
                     {
@@ -230,7 +229,7 @@ public class Lion5Special : MonoBehaviour
                 if (PlayerDistance <= 4f)
                 {
                     gameObject.GetComponent<Animation>().CrossFade("jumpAttack", 0.1f);
-                    Slider.GetComponent<Slider>().value -= 0.008f;
+                    Slider.GetComponent<Slider>().value -= 0.48f * Time.deltaTime;
 
                     if (Slider.GetComponent<Slider>().value <= 0.1)
                     {
@@ -319,16 +318,11 @@ public class Lion5Special : MonoBehaviour
             Lion3Special._instance.BulletHit = 2;
             Lion4Special._instance.BulletHit = 2;
             BulletHit++;
-            
-        }
-        if (BulletHit >= 3)
-        {
-
-
-            // Runs on every hit once BulletHit is 3 or more, so further hits on a dying lion keep
-            // lowering the kill counter.
-            GameManager._instance.killCounter = GameManager._instance.killCounter -1;
-
+            // Lowered once, on the killing hit.
+            if (BulletHit >= 3)
+            {
+                GameManager._instance.killCounter = GameManager._instance.killCounter -1;
+            }
         }
         Debug.Log("Got hit");
     }

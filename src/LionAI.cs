@@ -122,7 +122,7 @@ public class LionAI : MonoBehaviour
                 {
                     print("sdsds");
                     gameObject.GetComponent<Animation>().CrossFade("jumpAttack", 0.1f);
-                    Slider.GetComponent<Slider>().value -= 0.008f;
+                    Slider.GetComponent<Slider>().value -= 0.48f * Time.deltaTime;
 
                     if (Slider.GetComponent<Slider>().value <= 0.1)
                     {
@@ -166,7 +166,7 @@ public class LionAI : MonoBehaviour
                 if (PlayerDistance <= 4f)
                 {
                     gameObject.GetComponent<Animation>().CrossFade("jumpAttack", 0.1f);
-                    Slider.GetComponent<Slider>().value -= 0.008f;
+                    Slider.GetComponent<Slider>().value -= 0.48f * Time.deltaTime;
 
                     if (Slider.GetComponent<Slider>().value <= 0.1)
                     {
@@ -204,9 +204,11 @@ public class LionAI : MonoBehaviour
         if (BulletHit >= 3)
         {
 
-            // Unlike the other variants, this plays the attack sound every frame while dead and
-            // ignores the SoundOn setting.
-            gameObject.GetComponent<AudioSource>().PlayOneShot(Attacksound);
+            // Played once (togle), and only with sound on.
+            if (togle == true && PlayerPrefs.GetString("SoundOn") == "True")
+            {
+                gameObject.GetComponent<AudioSource>().PlayOneShot(Attacksound);
+            }
             agent.speed = 0f;
             gameObject.GetComponent<Animation>().CrossFade("death", 1f);
             Destroy(gameObject, 1.5f);
@@ -224,9 +226,9 @@ public class LionAI : MonoBehaviour
             }
         }
 
-        // No provocation guard here: the level fails whenever the lion comes within 3.1 units of
-        // the cow, even while it is chasing the player or dying.
-        if (attackingAnimalDistance <= 3.1f)
+        // Only a lion that has neither charged the player nor been hit fails the level by coming
+        // within 3.1 units of the cow.
+        if (attackingAnimalDistance <= 3.1f && BulletHit == 1 && !flag)
         {
             GameManager._instance.LevelFailedStatus = 1;
         }
@@ -248,10 +250,10 @@ public class LionAI : MonoBehaviour
             {
                 BulletHit++;
             }
-        }
-        if (BulletHit >= 3)
-        {
-            GameManager._instance.killCounter = GameManager._instance.killCounter - 1;
+            if (BulletHit >= 3)
+            {
+                GameManager._instance.killCounter = GameManager._instance.killCounter - 1;
+            }
         }
         Debug.Log("Got hit");
     }

@@ -114,7 +114,7 @@ public class LionWalkAIO : MonoBehaviour
                 if (PlayerDistance <= 4f)
                 {
                     gameObject.GetComponent<Animation>().CrossFade("jumpAttack", 0.1f);
-                    Slider.GetComponent<Slider>().value -= 0.008f;
+                    Slider.GetComponent<Slider>().value -= 0.48f * Time.deltaTime;
 
                     if (Slider.GetComponent<Slider>().value <= 0.1)
                     {

@@ -180,12 +180,12 @@ public class NewCrocodileAI : MonoBehaviour {
             }
             else if (PlayerDistance<15)
             {
-                    // Within 4 units each frame takes 0.008 off the player's health slider; at or
-                    // below 0.1 the level fails.
+                    // Within 4 units each second of game time takes 0.48 off the player's health
+                    // slider; at or below 0.1 the level fails.
                     if(PlayerDistance<=4)
                 { print("sdsds");
                     GetComponent<Animation>().CrossFade("walkBite", 0.1f);
-                    Slider.GetComponent<Slider>().value -= 0.008f;
+                    Slider.GetComponent<Slider>().value -= 0.48f * Time.deltaTime;
                     if (Slider.GetComponent<Slider>().value <= 0.1)
                     {
                         GameManager._instance.LevelFailedStatus = 1;
@@ -251,17 +251,15 @@ public class NewCrocodileAI : MonoBehaviour {
 
     public void ApplyDamage()
     {
-        // Hits are capped at 3, but the kill counter drops on every call at 3, including calls
-        // after death.
+        // Hits are capped at 3, and the kill counter drops once, on the hit that reaches 3.
         if (BulletHit < (3))
         {
              BulletHit += 1;
+             if (BulletHit >= (3))
+             { GameManager._instance.killCounter = GameManager._instance.killCounter -1;
+                print("GameManager._instance.killCounter"+ GameManager._instance.killCounter);
+             }
         }
-        if (BulletHit >= (3))
-        { GameManager._instance.killCounter = GameManager._instance.killCounter -1;
-            print("GameManager._instance.killCounter"+ GameManager._instance.killCounter);
-            
-            }
         
         Debug.Log("Got hit");
 

@@ -160,9 +160,9 @@ public class Pig2AI : MonoBehaviour
 					if (PlayerDistance <= 4f) {
 						print("sdsds");
 						this.gameObject.GetComponent<Animation>().CrossFade ("getHit",.1f);
-						// The health bar loses 0.008 per frame. Starting from 1, it needs 113
-						// frames to reach the 0.1 fail threshold.
-						Slider.GetComponent<UnityEngine.UI.Slider> ().value -= 0.008f;
+						// The health bar loses 0.48 per second of game time. Starting from 1, it
+						// needs under 2 seconds to reach the 0.1 fail threshold.
+						Slider.GetComponent<UnityEngine.UI.Slider> ().value -= 0.48f * Time.deltaTime;
 						BloodSpawn.gameObject.GetComponent<UnityEngine.UI.Image> ().enabled = true;
 						// Each frame of contact schedules another call, so the blood overlay stays
 						// on until 1 second after the last contact.
@@ -193,10 +193,12 @@ public class Pig2AI : MonoBehaviour
 			}
 		}
 		// Dead state. This block runs every frame until the object is destroyed 1.5 seconds later,
-		// so flagy and bloodT keep the score update and the blood effect to one time each. The
-		// sound here does not check SoundOn.
+		// so togle, flagy and bloodT keep the sound (with sound on), the score update and the
+		// blood effect to one time each.
 		if (BulletHit >= 3) {
-			this.gameObject.GetComponent<AudioSource> ().PlayOneShot (Attacksound);
+			if (togle && PlayerPrefs.GetString("SoundOn") == "True") {
+				this.gameObject.GetComponent<AudioSource> ().PlayOneShot (Attacksound);
+			}
 			agent.speed = 0f;
 			this.gameObject.GetComponent<Animation> ().CrossFade ("death",1f);
 			Destroy (this.gameObject, 1.5f);
@@ -223,10 +225,10 @@ public class Pig2AI : MonoBehaviour
 		print ("sdsdsdsds");
 		if (BulletHit < 3) {
 			BulletHit++;
-		}
-		if (BulletHit >= 3) {
-			GameManager._instance.killCounter = GameManager._instance.killCounter - 1;
-			print ("GameManager._instance.killCounter" + GameManager._instance.killCounter);
+			if (BulletHit >= 3) {
+				GameManager._instance.killCounter = GameManager._instance.killCounter - 1;
+				print ("GameManager._instance.killCounter" + GameManager._instance.killCounter);
+			}
 		}
 		Debug.Log ("Got hit");
 	}

@@ -164,9 +164,9 @@ public class Pig3AI : MonoBehaviour
 					if (PlayerDistance <= 4f) {
 						print("sdsds");
 						this.gameObject.GetComponent<Animation>().CrossFade ("getHit",.1f);
-						// The health bar loses 0.008 per frame. Starting from 1, it needs 113
-						// frames to reach the 0.1 fail threshold.
-						Slider.GetComponent<UnityEngine.UI.Slider> ().value -= 0.008f;
+						// The health bar loses 0.48 per second of game time. Starting from 1, it
+						// needs under 2 seconds to reach the 0.1 fail threshold.
+						Slider.GetComponent<UnityEngine.UI.Slider> ().value -= 0.48f * Time.deltaTime;
 						BloodSpawn.gameObject.GetComponent<UnityEngine.UI.Image> ().enabled = true;
 						// Each frame of contact schedules another call, so the blood overlay stays
 						// on until 1 second after the last contact.
@@ -225,10 +225,10 @@ public class Pig3AI : MonoBehaviour
 		print ("sdsdsdsds");
 		if (BulletHit < 3) {
 			BulletHit++;
-		}
-		if (BulletHit >= 3) {
-			GameManager._instance.killCounter = GameManager._instance.killCounter - 1;
-			print ("GameManager._instance.killCounter" + GameManager._instance.killCounter);
+			if (BulletHit >= 3) {
+				GameManager._instance.killCounter = GameManager._instance.killCounter - 1;
+				print ("GameManager._instance.killCounter" + GameManager._instance.killCounter);
+			}
 		}
 		Debug.Log ("Got hit");
 	}

@@ -246,10 +246,9 @@ public class PigAI : MonoBehaviour
                     {
                         print("sdsds");
                         this.gameObject.GetComponent<Animation>().CrossFade("getHit", 0.1f);
-                        // Health goes down by 0.008 each frame the hunter is within 4 units, so
-                        // the loss depends on frame rate. At 60 fps a full slider reaches the 0.1
-                        // limit in about 1.9 seconds.
-                        Slider.GetComponent<Slider>().value -= 0.008f;
+                        // Health goes down by 0.48 each second of game time the hunter is within
+                        // 4 units, so a full slider reaches the 0.1 limit in about 1.9 seconds.
+                        Slider.GetComponent<Slider>().value -= 0.48f * Time.deltaTime;
                         BloodSpawn.gameObject.GetComponent<Image>().enabled = true;
                         // Hides the blood overlay one second later; each frame in range schedules
                         // another call.
@@ -288,11 +287,14 @@ public class PigAI : MonoBehaviour
                 }
 			}
 		}	
-		// Runs every frame until Destroy takes effect, so the sound, crossfade and Invoke repeat;
-		// flagy limits the score update to one and bloodT limits the blood effect to one.
+		// Runs every frame until Destroy takes effect, so the crossfade and Invoke repeat;
+		// togle limits the sound to one (with sound on), flagy the score update and bloodT the
+		// blood effect.
 		if (BulletHit >=3) {
 			
-			GetComponent<AudioSource> ().PlayOneShot (Attacksound);
+			if (togle == true && PlayerPrefs.GetString("SoundOn") == "True") {
+				GetComponent<AudioSource> ().PlayOneShot (Attacksound);
+			}
 			agent.speed = 0;
 			this.gameObject.GetComponent<Animation>().CrossFade ("death",1.0f);
             Destroy(gameObject, 1.6f);
@@ -321,13 +323,11 @@ public class PigAI : MonoBehaviour
             {
                 BulletHit += 1;
             }
-			
-		} 
-		else if (BulletHit >= 3) {
-			GameManager._instance.killCounter = GameManager._instance.killCounter - 1;
-            print("GameManager._instance.killCounter"+ GameManager._instance.killCounter);
-           
-        }
+			if (BulletHit >= 3) {
+				GameManager._instance.killCounter = GameManager._instance.killCounter - 1;
+				print("GameManager._instance.killCounter"+ GameManager._instance.killCounter);
+			}
+		}
 
 		Debug.Log ("Got hit");
 

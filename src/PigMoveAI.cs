@@ -107,9 +107,9 @@ public class PigMoveAI : MonoBehaviour
                 {
                     print("sdsds");
                     this.gameObject.GetComponent<Animation>().CrossFade("getHit", 0.1f);
-                    // Health drops by 0.008 each frame within 4 units, so damage depends on frame
-                    // rate; the level fails at 0.1 or below.
-                    Slider.GetComponent<Slider>().value -= 0.008f;
+                    // Health drops by 0.48 each second of game time within 4 units; the level
+                    // fails at 0.1 or below.
+                    Slider.GetComponent<Slider>().value -= 0.48f * Time.deltaTime;
                     if (Slider.GetComponent<Slider>().value <= 0.1)
                     {
                         GameManager._instance.LevelFailedStatus = 1;
@@ -149,7 +149,7 @@ public class PigMoveAI : MonoBehaviour
                 if (PlayerDistance <= 4)
                 {
                     this.gameObject.GetComponent<Animation>().CrossFade("getHit", 0.1f);
-                    Slider.GetComponent<Slider>().value -= 0.008f;
+                    Slider.GetComponent<Slider>().value -= 0.48f * Time.deltaTime;
                     if (Slider.GetComponent<Slider>().value <= 0.1)
                     {
                         GameManager._instance.LevelFailedStatus = 1;
@@ -206,8 +206,8 @@ public class PigMoveAI : MonoBehaviour
             }
         }
 
-        // Checked in every state, including while dying.
-        if (attackingAnimalDistance <= 3.1f)
+        // Only a pig that has neither charged the player nor been hit fails the level here.
+        if (attackingAnimalDistance <= 3.1f && BulletHit == 1 && !flag)
         {
             GameManager._instance.LevelFailedStatus = 1;
         }
@@ -217,13 +217,13 @@ public class PigMoveAI : MonoBehaviour
         print("sdsdsdsds");
         if (BulletHit < 3)
         {
-            // ApplyDamage here has no level 11 special case; a hit at 3 or more only lowers
+            // ApplyDamage here has no level 11 special case; the hit that reaches 3 lowers
             // killCounter.
             BulletHit += 1;
-        }
-        if (BulletHit >= 3)
-        {
-            GameManager._instance.killCounter = GameManager._instance.killCounter - 1;
+            if (BulletHit >= 3)
+            {
+                GameManager._instance.killCounter = GameManager._instance.killCounter - 1;
+            }
         }
 
         Debug.Log("Got hit");

@@ -212,11 +212,13 @@ public class Rabbit1 : MonoBehaviour
                 return;
             }
         }
-		// A single hit is enough; this runs every frame until Destroy, and flagy and bloodT keep
-		// the score and blood effects to one each.
+		// A single hit is enough; this runs every frame until Destroy, and togle, flagy and bloodT
+		// keep the sound (with sound on), the score and blood effects to one each.
 		if (BulletHit>= 2) {
 			
-			GetComponent<AudioSource> ().PlayOneShot (Attacksound);
+			if (togle == true && PlayerPrefs.GetString("SoundOn") == "True") {
+				GetComponent<AudioSource> ().PlayOneShot (Attacksound);
+			}
 			agent.speed = 0;
 			this.gameObject.GetComponent<Animation>().CrossFade ("death",1.0f);
             Destroy(gameObject, 1.5f);

@@ -219,12 +219,15 @@ public class Rabbit2AI : MonoBehaviour
 
 
 
-		// Runs every frame while dead, so the sound replays each frame until the object is
-		// destroyed 1.5 s later.
+		// Runs every frame while dead until the object is destroyed 1.5 s later; togle plays the
+		// sound on the first of them only, and only with sound on.
 		if (BulletHit >= 2)
 		{
 
-			GetComponent<AudioSource>().PlayOneShot(Attacksound);
+			if (togle == true && PlayerPrefs.GetString("SoundOn") == "True")
+			{
+				GetComponent<AudioSource>().PlayOneShot(Attacksound);
+			}
 
 			agent.speed = 0;
 			gameObject.GetComponent<Animation>().CrossFade("death", 1.0f);

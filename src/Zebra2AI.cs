@@ -155,8 +155,12 @@ public class Zebra2AI : MonoBehaviour
 		else if (BulletHit >= 2)
 		{
 
-			// Runs every frame until Destroy takes effect 2.1 s later, so the sound repeats.
-			GetComponent<AudioSource>().PlayOneShot(Attacksound);
+			// Runs every frame until Destroy takes effect 2.1 s later; togle plays the sound on
+			// the first of them only, and only with sound on.
+			if (togle == true && PlayerPrefs.GetString("SoundOn") == "True")
+			{
+				GetComponent<AudioSource>().PlayOneShot(Attacksound);
+			}
 
 			agent.speed = 0;
 			gameObject.GetComponent<Animation>().CrossFade("death", 1.0f);

@@ -68,14 +68,19 @@ public class AnimalTests
 	public void J23_HitsReachEachAnimalsScriptWhichDiesOnItsLastHit(int level, string name, int hits, bool scores)
 	{
 		GameManager game = Game.Play(level);
+		PlayerPrefs.SetString("SoundOn", "False");
 		Game.Do("move 0 0 -200");
 		for (int i = 1; i < hits; i++)
 			Game.Do("shoot " + name);
 		Assert.NotEqual("death", Animal(name).GetComponent<Animation>().clipName);
 		Game.Do("shoot " + name);
 		Assert.Equal("death", Animal(name).GetComponent<Animation>().clipName);
-		Game.Do("wait 3");
+		int killCounter = game.killCounter;
+		AudioSource sound = Animal(name).GetComponent<AudioSource>();
+		Game.Do("shoot " + name, "wait 3");
 		Assert.Null(Animal(name));
+		Assert.Equal(killCounter, game.killCounter);
+		Assert.Equal(0, sound.playedCount);
 		Assert.Equal(scores ? "100" : "", game.score.text);
 		Assert.False(Failed);
 		Assert.Empty(Engine.Errors);
@@ -147,6 +152,21 @@ public class AnimalTests
 	}
 
 	[Fact]
+	public void APauseStopsTheBite()
+	{
+		Game.Play(7);
+		Near("Crocodile", 3);
+		Game.Do("wait 0.5");
+		float health = Health;
+		Assert.True(health < 1);
+		Game.Do("GameManager.pause", "wait 5");
+		Assert.Equal(health, Health);
+		Assert.False(Failed);
+		Game.Do("GameManager.resume", "wait 0.5");
+		Assert.True(Health < health);
+	}
+
+	[Fact]
 	public void J26_LionChargesTheHunterAndAWoundSendsItsCowAway()
 	{
 		Game.Play(6);
@@ -180,6 +200,26 @@ public class AnimalTests
 		Alone(predator);
 		Assert.True(WaitFor(() => Failed, 60));
 		Assert.InRange(Vector3.Distance(Animal(predator).transform.position, Animal(guarded).transform.position), reach - 0.5f, reach);
+	}
+
+	[Theory]
+	[InlineData(6, "Lion", "AttackingCowL6")]
+	[InlineData(8, "Lion2A", "Lion2AttackingCowL6")]
+	[InlineData(6, "AttackPig", "AttackingCowL6")]
+	[InlineData(13, "Crocodile1Attack", "CorocodileAttackingCowL8")]
+	[InlineData(13, "Crocodile2Attack", "Lion2AttackingCowL6")]
+	public void APredatorChargingTheHunterPastWhatItGuardsDoesNotFailTheLevel(int level, string predator, string guarded)
+	{
+		Game.Play(level);
+		Alone(predator);
+		Near(predator, 8);
+		Game.Do("wait 0.2");
+		Vector3 guardedAt = Animal(guarded).transform.position;
+		Vector3 beyond = guardedAt + (guardedAt - Animal(predator).transform.position).normalized * 2;
+		Game.Do(string.Format(CultureInfo.InvariantCulture, "move {0} {1} {2}", beyond.x, beyond.y, beyond.z));
+		Assert.True(WaitFor(() => Vector3.Distance(Animal(predator).transform.position, guardedAt) <= 3.1f, 20));
+		Game.Do("wait 0.2");
+		Assert.False(Failed);
 	}
 
 	[Theory]
@@ -237,15 +277,21 @@ public class AnimalTests
 	}
 
 	[Theory]
-	[InlineData("True", true)]
-	[InlineData("False", false)]
-	public void AttackSoundsFollowTheSoundSetting(string soundOn, bool plays)
+	[InlineData(3, "Pig", "True", true)]
+	[InlineData(3, "Pig", "False", false)]
+	[InlineData(6, "Lion", "True", true)]
+	public void AttackSoundsFollowTheSoundSettingAndADyingAnimalCriesOnce(int level, string name, string soundOn, bool plays)
 	{
-		Game.Play(3);
+		Game.Play(level);
 		PlayerPrefs.SetString("SoundOn", soundOn);
-		Game.Do("shoot Pig");
-		Near("Pig", 12);
+		Game.Do("shoot " + name);
+		Near(name, 12);
 		Game.Do("wait 2.5");
-		Assert.Equal(plays, Animal("Pig").GetComponent<AudioSource>().playedCount > 0);
+		AudioSource sound = Animal(name).GetComponent<AudioSource>();
+		Assert.Equal(plays, sound.playedCount > 0);
+		int attacks = sound.playedCount;
+		Game.Do("shoot " + name, "wait 2");
+		Assert.Null(Animal(name));
+		Assert.Equal(attacks + (plays ? 1 : 0), sound.playedCount);
 	}
 }
