@@ -154,7 +154,8 @@ public class GameManager : MonoBehaviour {
 			LevelFailedStatus = 0;
 		}
 
-		if (LevelCompleteStatus == 1) {
+		// A level that has failed is not completed in the 4 seconds before play freezes.
+		if (LevelCompleteStatus == 1 && !failedPanel.activeSelf) {
 			LevelFailedStatus = 0;
 			StartCoroutine (LevelCompleteShow ());
 			LevelCompleteStatus = 0;

@@ -119,6 +119,12 @@ public class GameplayTests
 		Assert.True(Game.Shown(game.failedPanel));
 		Assert.True(Game.Shown(game.missCatchText));
 		Assert.Equal(2, PlayerPrefs.GetInt("Stamina"));
+		Game.Do("move 0 0 20", "shoot Rabbit_L1", "wait 2");
+		Assert.Null(GameObject.Find("Rabbit_L1"));
+		Assert.True(Game.Shown(game.failedPanel));
+		Assert.False(Game.Shown(game.completePanel));
+		Assert.Equal(0, PlayerPrefs.GetInt("UserScore"));
+		Assert.Equal(0, PlayerPrefs.GetInt("LevelComplete1"));
 	}
 
 	[Fact]
