@@ -304,8 +304,8 @@ public class GunSelection : MonoBehaviour
 
 	public void previousGun()
 	{
-		// Because of the upper bound, counter 5 cannot step back with this button.
-		if(counter >0 && counter < 5 )
+		// The bounds keep counter within 0..5, as in nextGun.
+		if(counter >0 && counter <= 5 )
 		{
 			Guns[counter].SetActive(false);
 			counter=counter-1;

@@ -38,8 +38,12 @@ public class GunTests
 		}
 		Game.Do("GunSelection.nextGun");
 		Assert.Equal(5, Previewed(guns));
+		Game.Do("GunSelection.previousGun");
+		Assert.Equal(4, Previewed(guns));
 		Game.Do("GunSelection.M4", "GunSelection.previousGun");
 		Assert.Equal(3, Previewed(guns));
+		Game.Do("GunSelection.Sniper", "GunSelection.previousGun");
+		Assert.Equal(4, Previewed(guns));
 	}
 
 	[Fact]
