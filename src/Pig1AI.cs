@@ -234,7 +234,7 @@ public class Pig1AI : MonoBehaviour
 	}
 	public void bloodhity(){
 		if (!bloodT) {
-		GameObject go = (GameObject)Instantiate (Blood, pigSpawn.position, Quaternion.identity);
+		Instantiate (Blood, pigSpawn.position, Quaternion.identity);
 			bloodT = true;
 		}
 	}
