@@ -115,7 +115,7 @@ public class GameManager : MonoBehaviour {
 		// finishes would see the previous or a null instance.
 		_instance = this;
 		levelPlayed = false;
-		StartCoroutine (LevelPlayedStatusChange1sec ());
+		StartCoroutine (LevelPlayedStatusChange2sec ());
 		LevelCompleteStatus = 0;
 		LevelFailedStatus = 0;
 		killCounterStatus = 0;
@@ -209,7 +209,7 @@ public class GameManager : MonoBehaviour {
 		SceneManager.LoadScene ("Main");
 	}
 
-	IEnumerator LevelPlayedStatusChange1sec()
+	IEnumerator LevelPlayedStatusChange2sec()
 	{
 		// Scaled time: this wait stalls while timeScale is 0, so the 2 seconds count only after
 		// Letsplayfunc resumes play.
