@@ -201,7 +201,7 @@ public class Crocodile1Attack : MonoBehaviour
 
             if (!flagy)
             {
-                scoreMange();
+                scoreManage();
                 flagy = true;
             }
 
@@ -240,7 +240,7 @@ public class Crocodile1Attack : MonoBehaviour
         Debug.Log("Got hit");
     }
 
-    private void scoreMange()
+    private void scoreManage()
     {
         GameManager._instance.killCounterStatus = 1;
     }

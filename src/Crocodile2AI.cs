@@ -32,11 +32,11 @@ if(BulletHit>=3){
 agent.speed=0;gameObject.GetComponent<Animation>().CrossFade("death",1f);Destroy(gameObject,1.5f);
 // flagy makes sure the kill is scored only once, even though this block runs every frame until the
 // object is destroyed 1.5 s later.
-if (!flagy){scoreMange();flagy=true;}gameObject.GetComponent<Rigidbody>().isKinematic=true;
+if (!flagy){scoreManage();flagy=true;}gameObject.GetComponent<Rigidbody>().isKinematic=true;
 if (togle){togle=false;
 }}
 }
 public void ApplyDamage(){
 // BulletHit is capped at 3. The kill counter drops once, when the hit that reaches 3 lands.
 print("sdsdsdsds");if(BulletHit<3){BulletHit++;if(BulletHit>=3){GameManager._instance.killCounter=GameManager._instance.killCounter-1;
-}}Debug.Log("Got hit");}private void scoreMange(){GameManager._instance.killCounterStatus=1;}}
+}}Debug.Log("Got hit");}private void scoreManage(){GameManager._instance.killCounterStatus=1;}}

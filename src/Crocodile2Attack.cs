@@ -38,10 +38,10 @@ gameObject.GetComponent<AudioSource>().PlayOneShot(Attacksound);}fireCounter=0f;
 else{timethink--;distance=Vector3.Distance(targetPosition.transform.position,transform.position);gameObject.GetComponent<Animation>().CrossFade("run",0.5f);agent.speed=2;agent.SetDestination(targetPosition.transform.position);agent.transform.LookAt(targetPosition.transform.position);}}
 if(BulletHit>=3){
 agent.speed=0;gameObject.GetComponent<Animation>().CrossFade("death",1f);Destroy(gameObject,1.5f);
-if (!flagy){scoreMange();flagy=true;}gameObject.GetComponent<Rigidbody>().isKinematic=true;
+if (!flagy){scoreManage();flagy=true;}gameObject.GetComponent<Rigidbody>().isKinematic=true;
 if (togle){togle=false;
 }}
 // Only a crocodile that has neither gone for the player nor been hit fails the level near the animal.
 if(attackingAnimalDistance<=5 && BulletHit==1 && !flag){GameManager._instance.LevelFailedStatus=1;}}
 public void ApplyDamage(){
-print("sdsdsdsds");if(BulletHit<3){BulletHit++;if(BulletHit>=3){GameManager._instance.killCounter=GameManager._instance.killCounter-1;print("GameManager._instance.killCounter"+GameManager._instance.killCounter);}}Debug.Log("Got hit");}private void scoreMange(){GameManager._instance.killCounterStatus=1;}}
+print("sdsdsdsds");if(BulletHit<3){BulletHit++;if(BulletHit>=3){GameManager._instance.killCounter=GameManager._instance.killCounter-1;print("GameManager._instance.killCounter"+GameManager._instance.killCounter);}}Debug.Log("Got hit");}private void scoreManage(){GameManager._instance.killCounterStatus=1;}}

@@ -21,11 +21,11 @@ PlayerDistance=Vector3.Distance(Player.transform.position,transform.position);if
 // The death block runs every frame until the object is destroyed 1.8 s later. flagy and bloodT
 // keep the score and the blood effect to once each.
 if(BulletHit >= 2){print("sdwdsd");nav.speed=0;nav.SetDestination(transform.position);gameObject.GetComponent<Animation>().CrossFade("death",1f);Destroy(gameObject,1.8f);if(!flagy){					
-scoreMange();flagy=true;}Invoke("bloodhity",.5f);
+scoreManage();flagy=true;}Invoke("bloodhity",.5f);
 gameObject.GetComponent<Rigidbody>().isKinematic=true;}
 // This runs after wandering in the same frame, so fleeing at speed 4.5 overrides the walk target.
 if(PlayerDistance < 20 && BulletHit==1){print("20");float targetX=Random.Range(myX-100,myX+100);float targetZ=Random.Range(myZ-100,myZ+100);Target=new Vector3(targetX,transform.position.y,targetZ);nav.SetDestination(Target);nav.speed=4.5f;gameObject.GetComponent<Animation>().CrossFade("run",0.5f);}
 }public void ApplyDamage(){
 print("sdsdsdsds");BulletHit++;Debug.Log("Got hit");}public void bloodhity(){if(!bloodT){Instantiate(Blood,BloodSpawn.position,Quaternion.identity);bloodT=true;}}
-private void scoreMange(){
+private void scoreManage(){
 GameManager._instance.killCounterStatus=1;}void OnCollisionEnter(Collision col){print("htiCollidr");print(col.gameObject.name);}}

@@ -354,11 +354,11 @@ public class GunSelection : MonoBehaviour
 			PlayerPrefs.SetInt("LoadAdCallDB",1);
 			// GunNo is 1-based: counter 0 is stored as 1.
 			PlayerPrefs.SetInt("GunNo",counter + 1);
-			StartCoroutine(mainscneplay());		
+			StartCoroutine(mainsceneplay());		
 		}
 	}
 	
-	IEnumerator mainscneplay()
+	IEnumerator mainsceneplay()
 	{
 		// Gives the loading bar time to fill before flagy suppresses the banner and the gameplay
 		// scene loads.

@@ -237,7 +237,7 @@ public class Lion1Special : MonoBehaviour {
             // frames.
             if (!flagy)
             {
-                scoreMange();
+                scoreManage();
                 flagy = true;
             }
             GetComponent<Rigidbody>().isKinematic = true;
@@ -284,7 +284,7 @@ public class Lion1Special : MonoBehaviour {
 
         Debug.Log("Got hit");
     }
-    void scoreMange()
+    void scoreManage()
     {
         // Only raises a flag; GameManager handles the kill.
         GameManager._instance.killCounterStatus = 1;

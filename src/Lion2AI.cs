@@ -188,7 +188,7 @@ public class Lion2AI : MonoBehaviour {
             Destroy(gameObject, 1.5f);
             if (!flagy)
             {
-                scoreMange();
+                scoreManage();
                 flagy = true;
             }
             GetComponent<Rigidbody>().isKinematic = true;
@@ -220,7 +220,7 @@ public class Lion2AI : MonoBehaviour {
         
         Debug.Log("Got hit");
     }
-    void scoreMange()
+    void scoreManage()
     {
         GameManager._instance.killCounterStatus = 1;
     }

@@ -232,7 +232,7 @@ public class Lion2Special : MonoBehaviour {
             Destroy(gameObject, 1.5f);
             if (!flagy)
             {
-                scoreMange();
+                scoreManage();
                 flagy = true;
             }
             GetComponent<Rigidbody>().isKinematic = true;
@@ -269,7 +269,7 @@ public class Lion2Special : MonoBehaviour {
         
         Debug.Log("Got hit");
     }
-    void scoreMange()
+    void scoreManage()
     {
         GameManager._instance.killCounterStatus = 1;
     }

@@ -316,7 +316,7 @@ public class Lion3Special : MonoBehaviour {
 			// destruction.
 			if(!flagy)
 			{
-				scoreMange();
+				scoreManage();
 				flagy = true;
 			}
 			GetComponent<Rigidbody>().isKinematic = true;
@@ -366,7 +366,7 @@ public class Lion3Special : MonoBehaviour {
 	/// <summary>
 	/// Raises a flag for GameManager to act on, rather than changing the score here.
 	/// </summary>
-	void scoreMange()
+	void scoreManage()
 	{
 		GameManager._instance.killCounterStatus = 1;
 		

@@ -301,7 +301,7 @@ public class Lion4Special : MonoBehaviour {
 				// then stops the death branch from reporting again.
 				if(!flagy)
 				{
-					scoreMange();
+					scoreManage();
 					flagy = true;
 				}
 			}
@@ -313,7 +313,7 @@ public class Lion4Special : MonoBehaviour {
 			Destroy(gameObject,1.5f);
 			if(!flagy)
 			{
-				scoreMange();
+				scoreManage();
 				flagy = true;
 			}
 			GetComponent<Rigidbody>().isKinematic = true;
@@ -369,7 +369,7 @@ public class Lion4Special : MonoBehaviour {
 	}
 	
 	
-	void scoreMange()
+	void scoreManage()
 	{
 		GameManager._instance.killCounterStatus = 1;
 		

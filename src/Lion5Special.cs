@@ -278,13 +278,13 @@ public class Lion5Special : MonoBehaviour
              agent.speed = 0f;
             
             gameObject.GetComponent<Animation>().CrossFade("death", 1f);
-            // Runs every frame while dead; the death animation and destroy repeat, but scoreMange
+            // Runs every frame while dead; the death animation and destroy repeat, but scoreManage
             // is guarded by flagy so the kill is reported once.
             Destroy(gameObject, 1.5f);
 
             if (!flagy)
             {
-                scoreMange();
+                scoreManage();
                 flagy = true;
             }
 
@@ -326,7 +326,7 @@ public class Lion5Special : MonoBehaviour
         }
         Debug.Log("Got hit");
     }
-    void scoreMange()
+    void scoreManage()
     {
         GameManager._instance.killCounterStatus = 1;
     }

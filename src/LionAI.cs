@@ -215,7 +215,7 @@ public class LionAI : MonoBehaviour
 
             if (!flagy)
             {
-                scoreMange();
+                scoreManage();
                 flagy = true;
             }
 
@@ -257,7 +257,7 @@ public class LionAI : MonoBehaviour
         }
         Debug.Log("Got hit");
     }
-    void scoreMange()
+    void scoreManage()
     {
         GameManager._instance.killCounterStatus = 1;
     }

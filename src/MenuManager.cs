@@ -155,10 +155,10 @@ public class MenuManager :MonoBehaviour {
         // 5 and reset the counter.
         if (StaminaStatusUpdate == 1)
         {
-            int watchVdeoCount = PlayerPrefs.GetInt("TotalStaminaWideos");
-            watchVdeoCount++;
-            PlayerPrefs.SetInt("TotalStaminaWideos", watchVdeoCount);
-            if (watchVdeoCount >= 2)
+            int watchVideoCount = PlayerPrefs.GetInt("TotalStaminaWideos");
+            watchVideoCount++;
+            PlayerPrefs.SetInt("TotalStaminaWideos", watchVideoCount);
+            if (watchVideoCount >= 2)
             {
                 PlayerPrefs.SetInt("Stamina", 5);
                 PlayerPrefs.SetInt("TotalStaminaWideos", 0);
@@ -176,9 +176,9 @@ public class MenuManager :MonoBehaviour {
         // marked complete, which is what unlocks level 4.
         if (LevelsUnlockVideoStatus == 1)
         {
-            int watchVdeoCount = PlayerPrefs.GetInt("TotalWatchVideosLvl"+ lvlcounter);
-            watchVdeoCount++;
-            PlayerPrefs.SetInt("TotalWatchVideosLvl" + lvlcounter, watchVdeoCount);
+            int watchVideoCount = PlayerPrefs.GetInt("TotalWatchVideosLvl"+ lvlcounter);
+            watchVideoCount++;
+            PlayerPrefs.SetInt("TotalWatchVideosLvl" + lvlcounter, watchVideoCount);
             TotalWatchVideoTxt.text = "" + PlayerPrefs.GetInt("TotalWatchVideosLvl" + lvlcounter) + " / " + lvlcounter;
             if (PlayerPrefs.GetInt("TotalWatchVideosLvl" + lvlcounter) >= lvlcounter)
             {

@@ -236,7 +236,7 @@ public class NewCrocodileAI : MonoBehaviour {
             Destroy(gameObject,1.5f);
             if (!flagy)
             {
-                scoreMange(); 
+                scoreManage(); 
                 flagy = true;
             }
             GetComponent<Rigidbody>().isKinematic = true;
@@ -269,7 +269,7 @@ public class NewCrocodileAI : MonoBehaviour {
     GameObject Slider;
 
     bool flagy;
-    void scoreMange()
+    void scoreManage()
     {
 
 

@@ -203,7 +203,7 @@ public class Pig2AI : MonoBehaviour
 			this.gameObject.GetComponent<Animation> ().CrossFade ("death",1f);
 			Destroy (this.gameObject, 1.5f);
 			if (!flagy) {
-				scoreMange ();
+				scoreManage ();
 				flagy = true;
 			}
 			// 1.4 seconds comes before the 1.5-second Destroy, so at least one of these scheduled
@@ -241,7 +241,7 @@ public class Pig2AI : MonoBehaviour
 	/// <summary>
 	/// Sets the flag for GameManager to record the kill.
 	/// </summary>
-	void scoreMange () {
+	void scoreManage () {
 		GameManager._instance.killCounterStatus = 1;
 	}
 	void OffBlood () {

@@ -300,7 +300,7 @@ public class PigAI : MonoBehaviour
             Destroy(gameObject, 1.6f);
             if (!flagy)
             {
-                scoreMange();
+                scoreManage();
                 flagy = true;
             }
             Invoke("bloodhity", 1.4f);        
@@ -343,7 +343,7 @@ public class PigAI : MonoBehaviour
     /// <summary>
     /// Only sets a status flag; GameManager does the scoring itself.
     /// </summary>
-    void scoreMange()
+    void scoreManage()
     {
         GameManager._instance.killCounterStatus = 1;
     }

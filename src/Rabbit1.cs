@@ -224,7 +224,7 @@ public class Rabbit1 : MonoBehaviour
             Destroy(gameObject, 1.5f);
             if (!flagy)
             {
-                scoreMange();
+                scoreManage();
                 flagy = true;
             }
             // Delayed so the blood appears near the end of the 1.5 second death before the object
@@ -265,7 +265,7 @@ public class Rabbit1 : MonoBehaviour
             bloodT = true;
         }
     }
-    void scoreMange()
+    void scoreManage()
     {
         GameManager._instance.killCounterStatus = 1;
     }

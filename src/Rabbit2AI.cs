@@ -236,7 +236,7 @@ public class Rabbit2AI : MonoBehaviour
 
 			// flagy keeps the kill from being counted more than once across those frames.
 			if(flagy == false){
-				scoreMange();
+				scoreManage();
 				flagy = true;
 
 			}
@@ -285,7 +285,7 @@ public class Rabbit2AI : MonoBehaviour
 		
 	}
 
-	void scoreMange()
+	void scoreManage()
 	{
 		GameManager._instance.killCounterStatus = 1;
 

@@ -169,7 +169,7 @@ public class Zebra1AI : MonoBehaviour
 
 			// flagy counts the kill only once during the dying frames.
 			if(flagy == false){
-				scoreMange();
+				scoreManage();
 				flagy = true;
 
 			}
@@ -194,7 +194,7 @@ public class Zebra1AI : MonoBehaviour
 		Debug.Log("Got hit");
 	}
 
-	void scoreMange()
+	void scoreManage()
 	{
 		GameManager._instance.killCounterStatus = 1;
 
