@@ -65,7 +65,7 @@ public class AnimalTests
 	[InlineData(20, "Lion3Special", 2, true)]
 	[InlineData(20, "Lion4Special", 2, true)]
 	[InlineData(20, "Lion5Special", 2, true)]
-	public void J23_HitsReachEachAnimalsScriptWhichDiesOnItsLastHit(int level, string name, int hits, bool scores)
+	public void HitsReachEachAnimalsScriptWhichDiesOnItsLastHit(int level, string name, int hits, bool scores)
 	{
 		GameManager game = Game.Play(level);
 		PlayerPrefs.SetString("SoundOn", "False");
@@ -87,7 +87,7 @@ public class AnimalTests
 	}
 
 	[Fact]
-	public void J24_PreyFleesFromANearHunterAndBleedsWhenShot()
+	public void PreyFleesFromANearHunterAndBleedsWhenShot()
 	{
 		Game.Play(1);
 		Near("Rabbit_L1", 15);
@@ -122,7 +122,7 @@ public class AnimalTests
 	}
 
 	[Fact]
-	public void J25_WoundedPigChargesAndMaulsTheHunter()
+	public void WoundedPigChargesAndMaulsTheHunter()
 	{
 		Game.Play(3);
 		Game.Do("shoot Pig");
@@ -167,7 +167,7 @@ public class AnimalTests
 	}
 
 	[Fact]
-	public void J26_LionChargesTheHunterAndAWoundSendsItsCowAway()
+	public void LionChargesTheHunterAndAWoundSendsItsCowAway()
 	{
 		Game.Play(6);
 		Near("Lion", 10);
@@ -238,7 +238,7 @@ public class AnimalTests
 	}
 
 	[Fact]
-	public void J27_CrocodileMakesTheWeaponFireableUnderwaterAndAWoundSendsTheGoatAway()
+	public void CrocodileMakesTheWeaponFireableUnderwaterAndAWoundSendsTheGoatAway()
 	{
 		Game.Play(7);
 		Assert.True(Game.Script<WeaponBehavior>().fireableUnderwater);
@@ -250,7 +250,7 @@ public class AnimalTests
 	}
 
 	[Fact]
-	public void J28_WoundingOneLionAlertsThePrideAndSendsThePersonsWalking()
+	public void WoundingOneLionAlertsThePrideAndSendsThePersonsWalking()
 	{
 		Game.Play(9);
 		Vector3 person = Animal("Person1").transform.position;

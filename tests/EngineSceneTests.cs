@@ -5,7 +5,7 @@ using Xunit;
 public class EngineSceneTests
 {
 	[Fact]
-	public void J30_SplashLoadsTheLoadingSceneAfterTenSeconds()
+	public void SplashLoadsTheLoadingSceneAfterTenSeconds()
 	{
 		Game.Start("splash");
 		new GameObject("Splash").AddComponent<TestLoad>();
@@ -16,7 +16,7 @@ public class EngineSceneTests
 	}
 
 	[Fact]
-	public void J29_ScrollingTextureOffsetIsTimeTimesSpeed()
+	public void ScrollingTextureOffsetIsTimeTimesSpeed()
 	{
 		Game.Start("splash");
 		GameObject water = new GameObject("Water");

@@ -7,7 +7,7 @@ using Xunit;
 public class GameplayTests
 {
 	[Fact]
-	public void J17_OnlyTheSavedLevelIsSetUpAndPlayWaitsForLetsPlay()
+	public void OnlyTheSavedLevelIsSetUpAndPlayWaitsForLetsPlay()
 	{
 		Game.Fresh();
 		PlayerPrefs.SetInt("Level", 5);
@@ -45,7 +45,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void J18_PauseResumeRestartHomeAndNext()
+	public void PauseResumeRestartHomeAndNext()
 	{
 		GameManager game = Game.Play(1);
 		Game.Do("GameManager.pause");
@@ -69,7 +69,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void J18_RestartOutOfStaminaShowsTheStaminaPanel()
+	public void RestartOutOfStaminaShowsTheStaminaPanel()
 	{
 		GameManager game = Game.Play(1, ("Stamina", 0));
 		Game.Do("GameManager.pause", "GameManager.restart");
@@ -78,7 +78,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void J19_KillScoresAndLastKillCompletesTheLevelOnce()
+	public void KillScoresAndLastKillCompletesTheLevelOnce()
 	{
 		GameManager game = Game.Play(1, ("UserScore", 1000), ("UserGold", 10));
 		Assert.Equal("hit Rabbit_L1", Game.Do("shoot Rabbit_L1"));
@@ -101,7 +101,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void J19_EvenLevelRequestsTheVideoAdInsteadOfTheRatePanel()
+	public void EvenLevelRequestsTheVideoAdInsteadOfTheRatePanel()
 	{
 		GameManager game = Game.Play(2);
 		string printed = Game.Printed(() => Game.Do("shoot Rabbit1", "shoot Rabbit2", "wait 2"));
@@ -112,7 +112,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void J20_EscapedAnimalFailsTheLevelWithTheMissedText()
+	public void EscapedAnimalFailsTheLevelWithTheMissedText()
 	{
 		GameManager game = Game.Play(1);
 		Game.Do("move 0 0 20", "wait 0.5", "move 0 0 -200", "wait 0.5");
@@ -153,7 +153,7 @@ public class GameplayTests
 	[Theory]
 	[InlineData("GameManager.rateUs", "OpenURL https://play.google.com/store/apps/details?id=com.example.app")]
 	[InlineData("GameManager.NorateUs", null)]
-	public void J21_RatePanelButtonsCloseItAndRequestTheVideoAd(string button, string device)
+	public void RatePanelButtonsCloseItAndRequestTheVideoAd(string button, string device)
 	{
 		GameManager game = Game.Play(1);
 		Game.Do("shoot Rabbit_L1", "wait 2");
@@ -165,7 +165,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void J22_TimerCountsDownAndFailsAtZero()
+	public void TimerCountsDownAndFailsAtZero()
 	{
 		Game.Play(1);
 		TimeControl timer = Game.Script<TimeControl>();
@@ -179,7 +179,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void J22_SurvivingLevelTenCompletesItOnce()
+	public void SurvivingLevelTenCompletesItOnce()
 	{
 		GameManager game = Game.Play(10, ("UserGold", 10));
 		Game.Do("wait 61");

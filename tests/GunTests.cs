@@ -15,7 +15,7 @@ public class GunTests
 	[InlineData("Ak47", 3)]
 	[InlineData("M4", 4)]
 	[InlineData("Sniper", 5)]
-	public void J13_EachGunButtonShowsPreviewHighlightStatsAndSavesGunNo(string button, int index)
+	public void EachGunButtonShowsPreviewHighlightStatsAndSavesGunNo(string button, int index)
 	{
 		GunSelection guns = Game.Guns();
 		Game.Do("GunSelection.Sniper", "GunSelection." + button);
@@ -47,7 +47,7 @@ public class GunTests
 	}
 
 	[Fact]
-	public void J14_BuyingAGunTakesScoreAndGoldAndStaysEquipped()
+	public void BuyingAGunTakesScoreAndGoldAndStaysEquipped()
 	{
 		GunSelection guns = Game.Guns(("UserScore", 800), ("UserGold", 12));
 		Game.Do("GunSelection.buyGun2Coin");
@@ -103,7 +103,7 @@ public class GunTests
 	[InlineData("Ak47", 4, 9)]
 	[InlineData("M4", 5, 11)]
 	[InlineData("Sniper", 6, 13)]
-	public void J15_AGunUnlocksAfterItsNumberOfVideos(string button, int gun, int videos)
+	public void AGunUnlocksAfterItsNumberOfVideos(string button, int gun, int videos)
 	{
 		GunSelection guns = Game.Guns();
 		Game.Do("GunSelection." + button, "GunSelection.GunUnlock_VideoPanelShow");
@@ -120,7 +120,7 @@ public class GunTests
 	}
 
 	[Fact]
-	public void J16_StartWithStaminaShowsLoadingAndLoadsGameplayAfterFourSeconds()
+	public void StartWithStaminaShowsLoadingAndLoadsGameplayAfterFourSeconds()
 	{
 		GunSelection guns = Game.Guns();
 		Game.Do("GunSelection.Mp5", "GunSelection.SelectGunPress");
@@ -135,7 +135,7 @@ public class GunTests
 	}
 
 	[Fact]
-	public void J16_StartWithoutStaminaShowsTheStaminaPanel()
+	public void StartWithoutStaminaShowsTheStaminaPanel()
 	{
 		GunSelection guns = Game.Guns(("FirstInstalled", 1), ("Stamina", 0));
 		Game.Do("GunSelection.SelectGunPress", "wait 5");
@@ -145,7 +145,7 @@ public class GunTests
 	}
 
 	[Fact]
-	public void J6_GunScreenStaminaRefillsWithTwoVideosAndThePreviewReturns()
+	public void GunScreenStaminaRefillsWithTwoVideosAndThePreviewReturns()
 	{
 		GunSelection guns = Game.Guns(("FirstInstalled", 1), ("Stamina", 0));
 		Assert.True(guns.Btn_Stamina.GetComponent<Animator>().enabled);
@@ -161,7 +161,7 @@ public class GunTests
 	}
 
 	[Fact]
-	public void J9_GunScreenCoinPanelHidesAndReturnsThePreview()
+	public void GunScreenCoinPanelHidesAndReturnsThePreview()
 	{
 		GunSelection guns = Game.Guns();
 		Game.Do("GunSelection.Ak47", "GunSelection.coinPanelShow");
@@ -173,7 +173,7 @@ public class GunTests
 	}
 
 	[Fact]
-	public void J11_AllGunsPurchaseMarksGunsTwoToSixOwned()
+	public void AllGunsPurchaseMarksGunsTwoToSixOwned()
 	{
 		GunSelection guns = Game.Guns();
 		PlayerPrefs.SetInt("AllGunsUnlockedStatus", 1);

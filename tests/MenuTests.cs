@@ -7,7 +7,7 @@ using Xunit;
 public class MenuTests
 {
 	[Fact]
-	public void J1_LoadingBannerThenPlayPanelWithFirstRunStaminaAndSavedTotals()
+	public void LoadingBannerThenPlayPanelWithFirstRunStaminaAndSavedTotals()
 	{
 		Game.Fresh();
 		PlayerPrefs.SetInt("UserScore", 250);
@@ -28,7 +28,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J1_BackFromGunSelectionOpensLevelSelectionAtOnce()
+	public void BackFromGunSelectionOpensLevelSelectionAtOnce()
 	{
 		Game.Menu();
 		Game.Do("MenuManager.playClick", "MenuManager.LevelSelect 1", "wait 1.1");
@@ -41,7 +41,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J2_PlayOpensLevelSelectionWithClickSoundAndBackReturns()
+	public void PlayOpensLevelSelectionWithClickSoundAndBackReturns()
 	{
 		MenuManager menu = Game.Menu();
 		Game.Do("MenuManager.playClick");
@@ -56,7 +56,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J3_LevelOneSavesLevelAndGoesToGunSelectAfterOneSecond()
+	public void LevelOneSavesLevelAndGoesToGunSelectAfterOneSecond()
 	{
 		Game.Menu();
 		Game.Do("MenuManager.playClick", "MenuManager.LevelSelect 1", "wait 0.9");
@@ -79,7 +79,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J4_LockImagesFollowSavedCompletion()
+	public void LockImagesFollowSavedCompletion()
 	{
 		MenuManager menu = Game.Menu(("LevelComplete1", 1), ("LevelComplete5", 1));
 		Assert.False(menu.LockImage[0].activeSelf);
@@ -89,7 +89,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J5_LevelNeedsNVideosThenPreviousLevelIsCompleteAndLockHides()
+	public void LevelNeedsNVideosThenPreviousLevelIsCompleteAndLockHides()
 	{
 		MenuManager menu = Game.Menu();
 		Game.Do("MenuManager.playClick", "MenuManager.LevelSelect 3", "MenuManager.UnlockLevelPanelShow");
@@ -106,7 +106,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J6_OutOfStaminaShowsPanelAndTwoVideosRefill()
+	public void OutOfStaminaShowsPanelAndTwoVideosRefill()
 	{
 		MenuManager menu = Game.Menu(("FirstInstalled", 1), ("Stamina", 0));
 		Game.Do("MenuManager.staminaCheck");
@@ -138,7 +138,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J7_SettingsSaveAndRestoreSoundAndQuality()
+	public void SettingsSaveAndRestoreSoundAndQuality()
 	{
 		MenuManager menu = Game.Menu();
 		Assert.Equal("True", PlayerPrefs.GetString("SoundOn"));
@@ -166,7 +166,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J8_QuitDialogNoClosesYesQuits()
+	public void QuitDialogNoClosesYesQuits()
 	{
 		MenuManager menu = Game.Menu();
 		Game.Do("MenuManager.quitpanelShow");
@@ -180,7 +180,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J9_CoinPanelOpensAndCloses()
+	public void CoinPanelOpensAndCloses()
 	{
 		MenuManager menu = Game.Menu();
 		Game.Do("MenuManager.coinPanelShow");
@@ -198,7 +198,7 @@ public class MenuTests
 	[InlineData(0, 1, 1200)]
 	[InlineData(500, 1, 1700)]
 	[InlineData(999, 0, 1000)]
-	public void J10_RewardIsAddedToSavedGoldOnceAndShownOnBothLabels(int purchase, int adReward, int gold)
+	public void RewardIsAddedToSavedGoldOnceAndShownOnBothLabels(int purchase, int adReward, int gold)
 	{
 		MenuManager menu = Game.Menu(("UserGold", 1000));
 		ScoreManager.scoreUpdate = purchase;
@@ -214,7 +214,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J11_PurchasesHideRemoveAdsAndUnlockEveryLevel()
+	public void PurchasesHideRemoveAdsAndUnlockEveryLevel()
 	{
 		MenuManager menu = Game.Menu();
 		Assert.True(menu.removeAd_Btn.activeSelf);
@@ -232,7 +232,7 @@ public class MenuTests
 	[Theory]
 	[InlineData("ShareAndRate")]
 	[InlineData("ShareApp_SS")]
-	public void J12_ShareStartsAnAndroidTextShareThroughAChooser(string script)
+	public void ShareStartsAnAndroidTextShareThroughAChooser(string script)
 	{
 		Game.Menu();
 		Game.Do(script + ".OnAndroidTextSharingClick");
@@ -253,7 +253,7 @@ public class MenuTests
 	[InlineData("ShareApp_SS.facebooklink", "https://www.facebook.com/ExampleStudio/")]
 	[InlineData("ShareApp_SS.Instagramlink", "https://www.instagram.com/examplestudio/")]
 	[InlineData("ShareApp_SS.twitterlink", "https://twitter.com/ExampleStudio")]
-	public void J12_LinksOpenTheirUrls(string button, string url)
+	public void LinksOpenTheirUrls(string button, string url)
 	{
 		Game.Menu();
 		Game.Do(button);
